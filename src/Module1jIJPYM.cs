@@ -758,7 +758,7 @@ internal unsafe partial class Module1 {
 
     internal static std.di* GetStringAt(std.mn* f, uint _Pos) {
         // _Pos is not checked against GetStringCount.
-        return (std.di*)(*(byte**)f + _Pos * 24u);
+        return (std.di*)((byte*)*(int*)f + _Pos * 24u);
     }
 
     /// <summary>
