@@ -411,11 +411,11 @@ internal unsafe partial class Module1 {
     }
 
     internal static syncer.Presence* GetDatabasePresence(syncer.Database* f) {
-        return *(syncer.Presence**)((byte*)f + 104);
+        return (syncer.Presence*)*(int*)((byte*)f + 104);
     }
 
     internal static syncer.LocalIndexes* GetDatabaseLocalIndexes(syncer.Database* f) {
-        return *(syncer.LocalIndexes**)((byte*)f + 108);
+        return (syncer.LocalIndexes*)*(int*)((byte*)f + 108);
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace proto.handlers {
 }
 
 namespace proto.http {
-    internal enum Device_Type { }
+    internal enum Device_Type { Windows }
 }
 
 namespace proto.id {

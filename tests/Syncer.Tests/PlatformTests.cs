@@ -1,0 +1,71 @@
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+using static Module1;
+
+public unsafe class PlatformTests {
+
+    private static int FreePort() {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    private static syncer.WindowsAPI* Api(int port) {
+        std.di* none = Native.String("");
+        return chw((syncer.WindowsAPI*)@new(260), 7, Native.String("http://127.0.0.1:" + port + "/"), none, none, Native.String("device"), none);
+    }
+
+    [Fact]
+    public void ApiClonesReportsTheDeviceAndTalksToTheServer() {
+        int port = FreePort();
+        using var server = new EchoServer(port);
+        var api = (syncer.WindowsAPI*)cia(Api(port));
+        Assert.Equal(7, *(int*)((byte*)api + 4));
+        Assert.Equal("device", Native.Read((std.di*)((byte*)api + 212)));
+
+        var version = Native.Zeroed<proto.api.DeviceVersion>(56);
+        cid(api, version);
+        Assert.Equal(64 | 128 | 512, *(int*)((byte*)version + 8));
+        Assert.Equal(System.Environment.OSVersion.Version.Major, *(int*)((byte*)version + 44));
+
+        var response = Native.Zeroed<google.protobuf.Message>(16);
+        int status = 0;
+        Assert.True(cie(api, Native.String("sync"), Native.String("ping"), response, true, &status));
+        Assert.Equal(200, status);
+        Assert.Equal("ping", Native.Read((std.di*)*(int*)((byte*)response + 4)));
+        Assert.True(cie(api, Native.String("sync"), Native.String("ignored"), response, false, &status));
+        Assert.Equal("", Native.Read((std.di*)*(int*)((byte*)response + 4)));
+        Assert.Equal(2, GetLocale().Length);
+    }
+
+    [Fact]
+    public void RequestWithoutAnswerFails() {
+        var response = Native.Zeroed<google.protobuf.Message>(16);
+        int status = -1;
+        Assert.False(cie(Api(FreePort()), Native.String("sync"), Native.String("ping"), response, true, &status));
+        Assert.Equal(0, status);
+        Assert.Equal(0, *(int*)((byte*)response + 4));
+    }
+
+    [Fact]
+    public void DatabaseIsDestroyedWithOrWithoutItsBlock() {
+        int before = HeapBlocksInUse;
+        var db = Native.Zeroed<syncer.Database>(168);
+        cee(GetDatabaseString(db));
+        cjp(GetDatabaseString(db), Native.Text("a database path longer than sixteen"));
+        *(int*)((byte*)db + 104) = (int)@new(32);
+        *(int*)((byte*)db + 108) = (int)@new(32);
+        *(int*)((byte*)db + 112) = 1;
+        Assert.True(GetDatabasePresence(db) == (syncer.Presence*)*(int*)((byte*)db + 104));
+        Assert.True(GetDatabaseLocalIndexes(db) == (syncer.LocalIndexes*)*(int*)((byte*)db + 108));
+        Assert.True(DestroyDatabase(db, 0) == db);
+        Assert.Equal(before + 2, HeapBlocksInUse);
+        *(int*)((byte*)db + 104) = 0;
+        *(int*)((byte*)db + 108) = 0;
+        DestroyDatabase(db, 1);
+        Assert.Equal(before + 1, HeapBlocksInUse);
+    }
+}
