@@ -1,0 +1,55 @@
+// Runs three jobs end to end: a log line, a message with sub-messages, and a request to the
+// stand-in server through the platform API.
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using static Module1;
+
+unsafe {
+    sbyte* Text(string s) {
+        byte[] bytes = Encoding.ASCII.GetBytes(s + "\0");
+        sbyte* p = (sbyte*)@new((uint)bytes.Length);
+        bytes.AsSpan().CopyTo(new Span<byte>(p, bytes.Length));
+        return p;
+    }
+    std.di* String(string s) {
+        var p = (std.di*)@new(24);
+        cee(p);
+        return ceg(p, Text(s));
+    }
+    string Read(sbyte* p, uint n) => new string(p, 0, (int)n);
+
+    var log = (syncer.@internal.LogStream*)@new(164);
+    cab(log, (LogLevel)2, Text("Program.cs"), 42, Text("Main"));
+    double value = 2.5;
+    dse(dsb(log, (a.anz*)Text("count=")), &value);
+    byte* buffer = (byte*)*(int*)((byte*)log + 40);
+    var pbase = (sbyte*)*(int*)(buffer + 8);
+    Console.WriteLine($"log line {*(int*)((byte*)log + 8)}: {Read(pbase, (uint)(*(int*)(buffer + 24) - (int)pbase))}");
+    cad(log);
+
+    var toJs = (proto.bridge.ToJs*)@new(312);
+    new Span<byte>(toJs, 312).Clear();
+    syncer.Payload* payload = MutableChangesPayload(MutableNetworkChangesData(MutableUpdateFromNetwork(toJs)));
+    bool same = payload == MutableChangesPayload(MutableNetworkChangesData(MutableUpdateFromNetwork(toJs)));
+    Console.WriteLine($"payload made once: {same}, ToJs has-bits {*(int*)((byte*)toJs + 12)}");
+
+    var probe = new TcpListener(IPAddress.Loopback, 0);
+    probe.Start();
+    int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+    probe.Stop();
+    using var server = new EchoServer(port);
+    std.di* none = String("");
+    var api = chw((syncer.WindowsAPI*)@new(260), 1, String($"http://127.0.0.1:{port}/"), none, none, none, none);
+    var clone = (syncer.WindowsAPI*)cia(api);
+    var version = (proto.api.DeviceVersion*)fja(null);
+    cid(clone, version);
+    Console.WriteLine($"device version {*(int*)((byte*)version + 44)}.{*(int*)((byte*)version + 52)}, locale {GetLocale()}");
+    var response = (google.protobuf.Message*)@new(16);
+    new Span<byte>(response, 16).Clear();
+    int status;
+    bool ok = cie(clone, String("sync"), String("hello server"), response, true, &status);
+    var answer = (std.di*)*(int*)((byte*)response + 4);
+    Console.WriteLine($"request: {ok}, status {status}, answer \"{Read(cdr(answer), cdq(answer))}\"");
+}
