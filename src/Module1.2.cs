@@ -47,10 +47,10 @@ internal unsafe partial class Module1
         {
             do
             {
-                dob(f, *(std.avc**)((int*)(n) + 2));
+                dob(f, (std.avc*)*((int*)(n) + 2));
                 // The next child must be read before the node is freed below, because freeing it
                 // would leave this read pointing at released memory.
-                n = *((std.avc**)(n));
+                n = (std.avc*)*(int*)n;
                 // The stored value at int slot 4 is destroyed before its 72-byte node is released.
                 // Reversing these two calls would destroy freed memory.
                 dvh((std.ayk*)((int*)(_Rootnode) + 4));
@@ -97,8 +97,8 @@ internal unsafe partial class Module1
         {
             do
             {
-                doh(f, *(std.avf**)((int*)(n) + 2));
-                n = *((std.avf**)(n));
+                doh(f, (std.avf*)*((int*)(n) + 2));
+                n = (std.avf*)*(int*)n;
                 dvd((std.aym*)((int*)(_Rootnode) + 4), 0);
                 dtv((std.awm*)f, _Rootnode);
                 _Rootnode = n;
