@@ -41,7 +41,7 @@ internal unsafe partial class Module1 {
     /// </summary>
     internal static void SetSharedRequest(std.aot* f, HttpRequest* _Px, std._Ref_count_base* _Rx) {
         *(HttpRequest**)f = _Px;
-        *(std._Ref_count_base**)((byte*)f + 4) = _Rx;
+        *(int*)((byte*)f + 4) = (int)_Rx;
     }
 
     internal static std.fl* ForwardFl(std.fl* _Arg) {
@@ -656,7 +656,7 @@ internal unsafe partial class Module1 {
 
     internal static std.aqu* InitSectionTypeRange(std.aqu* f, proto.section.Section_Type* _First_arg, proto.section.Section_Type* _Last_arg) {
         *(proto.section.Section_Type**)f = _First_arg;
-        *(proto.section.Section_Type**)((byte*)f + 4) = _Last_arg;
+        *(int*)((byte*)f + 4) = (int)_Last_arg;
         return f;
     }
 

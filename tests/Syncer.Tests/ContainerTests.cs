@@ -80,11 +80,14 @@ public unsafe class ContainerTests {
         h[13] = 1;
         set[0] = (int)h;
         var res = Native.Zeroed<std.arb>(4);
+        int* r = Native.Zeroed<int>(28);
+        new System.Span<int>(new[] { 3, 1, 4, 1, 5 }).CopyTo(new System.Span<int>(r + 2, 5));
+        Module1.InitSectionTypeRange((std.aqu*)r, (proto.section.Section_Type*)(r + 2), (proto.section.Section_Type*)(r + 7));
         int before = Module1.HeapBlocksInUse;
         var nodes = new Dictionary<int, int>();
-        foreach (int k in new[] { 3, 1, 4, 1, 5 }) {
-            var key = (proto.section.Section_Type)k;
-            Module1.dxn((std.asn*)set, res, default, &key);
+        for (var key = (proto.section.Section_Type*)r[0]; key != (proto.section.Section_Type*)r[1]; key++) {
+            int k = (int)*key;
+            Module1.dxn((std.asn*)set, res, default, key);
             Assert.Equal(k, *(int*)(*(int*)res + 16));
             if (nodes.ContainsKey(k)) Assert.Equal(nodes[k], *(int*)res);
             nodes[k] = *(int*)res;

@@ -112,6 +112,10 @@ public unsafe class StreamTests {
         Assert.Equal(n - 1, Blocks);
         Assert.Equal(new[] { 0, 1 }, new[] { rep[1], rep[2] });
         M.delete(rep, 16);
+        int* two = Native.Zeroed<int>(16);
+        M.SetSharedRequest((std.aot*)(two + 2), (HttpRequest*)24, (std._Ref_count_base*)32);
+        M.SetSharedRequest((std.aot*)two, (HttpRequest*)8, (std._Ref_count_base*)16);
+        Assert.Equal(new[] { 8, 16, 24, 32 }, new ReadOnlySpan<int>(two, 4).ToArray());
     }
 
     [Fact]
