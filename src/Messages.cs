@@ -2,35 +2,52 @@
 
 internal unsafe partial class Module1 {
 
+    /// <summary>
+    /// A new message of the given size, zeroed: @new does not zero a reused block.
+    /// </summary>
+    private static void* NewMessage(uint size) {
+        void* f = @new(size);
+        new System.Span<byte>(f, (int)size).Clear();
+        return f;
+    }
+
+    private static void ClearMessage(void* f) {
+        *(int*)((byte*)f + 8) = 0;
+        std.di* unknown = (std.di*)*(int*)((byte*)f + 4);
+        if (unknown != null) {
+            dfu(unknown, 0u);
+        }
+    }
+
     internal static proto.api.DeviceVersion* fja(google.protobuf.Arena* arena) {
-        throw new System.NotImplementedException("issue 5");
+        return (proto.api.DeviceVersion*)NewMessage(56u);
     }
 
     internal static syncer.Payload* fli(google.protobuf.Arena* arena) {
-        throw new System.NotImplementedException("issue 5");
+        return (syncer.Payload*)NewMessage(424u);
     }
 
     internal static syncer.ChangesData* flh(google.protobuf.Arena* arena) {
-        throw new System.NotImplementedException("issue 5");
+        return (syncer.ChangesData*)NewMessage(132u);
     }
 
     internal static syncer.UnsavedChanges* flk(google.protobuf.Arena* arena) {
-        throw new System.NotImplementedException("issue 5");
+        return (syncer.UnsavedChanges*)NewMessage(16u);
     }
 
     internal static proto.bridge.ToJs_UpdateFromNetwork* flm(google.protobuf.Arena* arena) {
-        throw new System.NotImplementedException("issue 5");
+        return (proto.bridge.ToJs_UpdateFromNetwork*)NewMessage(20u);
     }
 
     internal static proto.bridge.ToJs_UpdateUnsavedChanges* fln(google.protobuf.Arena* arena) {
-        throw new System.NotImplementedException("issue 5");
+        return (proto.bridge.ToJs_UpdateUnsavedChanges*)NewMessage(20u);
     }
 
     internal static void fkq(syncer.Session* f) {
-        throw new System.NotImplementedException("issue 5");
+        ClearMessage(f);
     }
 
     internal static void fkx(syncer.UserPresence* f) {
-        throw new System.NotImplementedException("issue 5");
+        ClearMessage(f);
     }
 }

@@ -1018,7 +1018,7 @@ internal unsafe partial class Module1
         var p = *(int*)((int*)(f) + 1);
         if (p > 0)
         {
-            var n = (void**)(*(int*)((int*)(f) + 3) + 4);
+            var n = (int*)(*(int*)((int*)(f) + 3) + 4);
             var i = 0;
             do
             {
@@ -1050,7 +1050,7 @@ internal unsafe partial class Module1
         var p = *(int*)((int*)(f) + 1);
         if (p > 0)
         {
-            var n = (void**)(*(int*)((int*)(f) + 3) + 4);
+            var n = (int*)(*(int*)((int*)(f) + 3) + 4);
             var i = 0;
             do
             {

@@ -279,7 +279,7 @@ internal unsafe partial class Module1 {
     internal static syncer.Payload* MutableChangesPayload(syncer.ChangesData* f) {
         *(int*)((byte*)f + 8) |= 1;
         syncer.Payload** payload = (syncer.Payload**)((byte*)f + 128);
-        if (*payload == null) {
+        if (*(int*)payload == 0) {
             *payload = fli(null);
         }
         return *payload;
@@ -386,7 +386,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static sbyte* GetSliceData(leveldb.Slice* f) {
-        return *(sbyte**)f;
+        return (sbyte*)*(int*)f;
     }
 
     internal static uint GetSliceSize(leveldb.Slice* f) {
@@ -449,7 +449,7 @@ internal unsafe partial class Module1 {
     internal static syncer.ChangesData* MutableNetworkChangesData(proto.bridge.ToJs_UpdateFromNetwork* f) {
         *(int*)((byte*)f + 8) |= 1;
         syncer.ChangesData** changes = (syncer.ChangesData**)((byte*)f + 16);
-        if (*changes == null) {
+        if (*(int*)changes == 0) {
             *changes = flh(null);
         }
         return *changes;
@@ -458,7 +458,7 @@ internal unsafe partial class Module1 {
     internal static syncer.UnsavedChanges* MutableUnsavedChanges(proto.bridge.ToJs_UpdateUnsavedChanges* f) {
         *(int*)((byte*)f + 8) |= 1;
         syncer.UnsavedChanges** changes = (syncer.UnsavedChanges**)((byte*)f + 16);
-        if (*changes == null) {
+        if (*(int*)changes == 0) {
             *changes = flk(null);
         }
         return *changes;
@@ -512,7 +512,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DestroyStatus(leveldb.Status* f) {
-        fhx(*(sbyte**)f);
+        fhx((sbyte*)*(int*)f);
     }
 
     internal static bool StatusIsOk(leveldb.Status* f) {
@@ -523,7 +523,7 @@ internal unsafe partial class Module1 {
     /// An OK source stays null, so fls is called only for a status that carries a state.
     /// </summary>
     internal static leveldb.Status* CopyStatus(leveldb.Status* f, leveldb.Status* s) {
-        sbyte* state = *(sbyte**)s;
+        sbyte* state = (sbyte*)*(int*)s;
         *(sbyte**)f = state == null ? null : fls(state);
         return f;
     }

@@ -1,0 +1,168 @@
+using System;
+using Xunit;
+using M = Module1;
+
+public unsafe class MessageTests {
+
+    static int At(void* p, int n) => *(int*)((byte*)p + n);
+
+    // A freed block of n bytes, filled with ones: the next @new of that size gets it back.
+    static void Dirty(uint n) {
+        var p = Native.Zeroed<byte>(n);
+        new Span<byte>(p, (int)n).Fill(0xFF);
+        M.delete(p, n);
+    }
+
+    static void Fill(void* f, params int[] bits) {
+        var rep = (int*)M.@new((uint)(4 + 4 * bits.Length));
+        rep[0] = bits.Length;
+        for (int i = 0; i < bits.Length; i++) {
+            var e = Native.Zeroed<byte>(16);
+            *(int*)(e + 8) = bits[i];
+            rep[i + 1] = (int)e;
+        }
+        ((int*)f)[1] = ((int*)f)[2] = bits.Length;
+        ((int*)f)[3] = (int)rep;
+    }
+
+    static byte* El(void* f, int i) => (byte*)((int*)At(f, 12))[i + 1];
+
+    [Fact]
+    public void UpdateFromNetworkGivesOnePayload() {
+        var js = Native.Zeroed<proto.bridge.ToJs>(312);
+        var p = M.MutableChangesPayload(M.MutableNetworkChangesData(M.MutableUpdateFromNetwork(js)));
+        Assert.True(p == M.MutableChangesPayload(M.MutableNetworkChangesData(M.MutableUpdateFromNetwork(js))));
+        Assert.Equal(32, At(js, 12));
+        Assert.Equal((int)p, At((void*)At((void*)At(js, 172), 16), 128));
+    }
+
+    [Fact]
+    public void SubMessagesInReusedBlocksAreMadeOnce() {
+        var js = Native.Zeroed<proto.bridge.ToJs>(312);
+        Dirty(24); Dirty(136); Dirty(424);
+        var u = M.MutableUpdateFromNetwork(js);
+        var c = M.MutableNetworkChangesData(u);
+        var p = M.MutableChangesPayload(c);
+        Assert.Equal(0, At(p, 8) | At(p, 4) | At(p, 420));
+        Assert.True(c == M.MutableNetworkChangesData(u) && p == M.MutableChangesPayload(c));
+        Dirty(24);
+        var uc = M.MutableUpdateUnsavedChanges(js);
+        var ch = M.MutableUnsavedChanges(uc);
+        Assert.True(ch == M.MutableUnsavedChanges(uc));
+        Assert.Equal(At(uc, 16), (long)ch);
+        Assert.Equal(16384 | 32, At(js, 12));
+        var req = Native.Zeroed<proto.api.ObjectRequest>(80);
+        var dv = M.chc(req);
+        M.cdg(dv, 7);
+        Assert.True(dv == M.chc(req));
+        Assert.Equal(7, At(dv, 44));
+    }
+
+    [Fact]
+    public void ReleaseLeavesTheFieldEmpty() {
+        var js = Native.Zeroed<proto.bridge.ToJs>(312);
+        var t = Native.Zeroed<syncer.TransientSections>(16);
+        *(int*)((byte*)js + 192) = (int)t;
+        *(int*)((byte*)js + 12) = 1024 | 32;
+        Assert.True(M.drt(null, M.ReleaseTransientSections(js), null) == t);
+        Assert.Equal(32, At(js, 12));
+        Assert.True(M.ReleaseTransientSections(js) == null);
+    }
+
+    [Fact]
+    public void FrameRequestElementsAreCopies() {
+        var r = Native.Zeroed<proto.handlers.GetElementFrame_Request>(104);
+        var a = Native.String("a text longer than sixteen");
+        M.SetFrameRequestElement(r, a);
+        M.SetFrameRequestElement(r, Native.String("b"));
+        Assert.Equal(2, At(r, 36));
+        var e = (std.di*)El((byte*)r + 32, 0);
+        Assert.True(e != a);
+        Assert.Equal("a text longer than sixteen", Native.Read(e));
+        *(int*)((byte*)r + 36) = 0;
+        M.SetFrameRequestElement(r, Native.String("c"));
+        Assert.True(e == (std.di*)El((byte*)r + 32, 0));
+        Assert.Equal("c", Native.Read(e));
+        Assert.Equal(2, *(int*)At((byte*)r + 32, 12));
+    }
+
+    [Fact]
+    public void CopyOfTwoSessionsIntoThree() {
+        var from = M.MutablePayloadFirstRepeated(M.fli(null));
+        var to = M.MutablePayloadFirstRepeated(M.fli(null));
+        Fill(from, 3, 5);
+        Fill(to, 8, 8, 8);
+        *(int*)(El(to, 0) + 4) = (int)Native.String("ab");
+        *(int*)(El(from, 0) + 4) = (int)Native.String("xy");
+        M.drj(to, from);
+        Assert.Equal(2, M.dri(to));
+        var b = Native.Zeroed<google.protobuf.@internal.ata>(8);
+        var e = Native.Zeroed<google.protobuf.@internal.ata>(8);
+        M.dro((google.protobuf.wg*)to, b);
+        M.drp((google.protobuf.wg*)to, e);
+        int i = 0;
+        for (; M.TrailingIteratorsDiffer(b, e); i++, M.AdvanceTrailingIterator(b))
+            Assert.Equal(At(El(from, i), 8), At((void*)*(int*)*(int*)b, 8));
+        Assert.Equal(2, i);
+        Assert.Equal("xy", Native.Read((std.di*)At(El(to, 0), 4)));
+        Assert.Equal(0, At(El(to, 2), 8));
+        Assert.Equal(3, *(int*)At(to, 12));
+    }
+
+    [Fact]
+    public void CopyIntoItselfAndIntoAGrowingField() {
+        var f = M.MutablePayloadFirstRepeated(M.fli(null));
+        Fill(f, 3, 5);
+        M.drj(f, f);
+        Assert.Equal(2, M.dri(f));
+        Assert.Equal(5, At(El(f, 1), 8));
+        var from = M.MutablePayloadSecondRepeated(M.fli(null));
+        var to = M.MutablePayloadSecondRepeated(M.fli(null));
+        Fill(from, 1, 2, 3, 4, 5);
+        Fill(to, 9);
+        M.drl(to, from);
+        Assert.Equal(5, M.drk(to));
+        Assert.True(At(to, 8) >= 5);
+        for (int i = 0; i < 5; i++) {
+            Assert.True(El(to, i) != El(from, i));
+            Assert.Equal(i + 1, At(El(to, i), 8));
+        }
+    }
+
+    [Fact]
+    public void SliceAndCopiedErrorStatus() {
+        var s = Native.String("a text longer than sixteen");
+        var sl = Native.Zeroed<leveldb.Slice>(8);
+        M.InitSliceFromString(sl, s);
+        Assert.True(M.GetSliceData(sl) == M.cdr(s));
+        Assert.Equal(26u, M.GetSliceSize(sl));
+        var state = (sbyte*)M.fjq(10);
+        *(int*)state = 5;
+        state[4] = 2;
+        for (int i = 0; i < 5; i++) state[5 + i] = (sbyte)('a' + i);
+        Dirty(8);
+        var a = Native.Zeroed<leveldb.Status>(4);
+        *(int*)a = (int)state;
+        var b = Native.Zeroed<leveldb.Status>(4);
+        int used = M.HeapBlocksInUse;
+        M.CopyStatus(b, a);
+        Assert.False(M.StatusIsOk(b));
+        var copy = (sbyte*)At(b, 0);
+        Assert.True(copy != state);
+        Assert.True(new Span<byte>(copy, 10).SequenceEqual(new Span<byte>(state, 10)));
+        M.DestroyStatus(b);
+        Assert.Equal(used, M.HeapBlocksInUse);
+        M.DestroyStatus(a);
+    }
+
+    [Fact]
+    public void OkStatusCopiedStaysOk() {
+        var a = M.InitOkStatus(Native.Zeroed<leveldb.Status>(4));
+        var b = Native.Zeroed<leveldb.Status>(4);
+        int used = M.HeapBlocksInUse;
+        M.CopyStatus(b, a);
+        Assert.True(M.StatusIsOk(b));
+        M.DestroyStatus(b);
+        Assert.Equal(used, M.HeapBlocksInUse);
+    }
+}
