@@ -24,7 +24,7 @@ unsafe {
     cab(log, (LogLevel)2, Text("Program.cs"), 42, Text("Main"));
     double value = 2.5;
     dse(dsb(log, (a.anz*)Text("count=")), &value);
-    byte* buffer = (byte*)*(int*)((byte*)log + 40);
+    byte* buffer = (byte*)log + 40;
     var pbase = (sbyte*)*(int*)(buffer + 8);
     Console.WriteLine($"log line {*(int*)((byte*)log + 8)}: {Read(pbase, (uint)(*(int*)(buffer + 24) - (int)pbase))}");
     cad(log);
