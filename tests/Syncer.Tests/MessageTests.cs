@@ -87,6 +87,20 @@ public unsafe class MessageTests {
     }
 
     [Fact]
+    public void StringFieldLeavesTheSharedDefaultAlone() {
+        var d = Native.String("");
+        var field = Native.Zeroed<google.protobuf.@internal.ArenaStringPtr>(4);
+        *(int*)field = (int)d;
+        M.ccz(field, d, Native.String("a first value, long enough"));
+        var s = (std.di*)At(field, 0);
+        Assert.False(M.cda(field, d));
+        M.ccz(field, d, Native.String("second"));
+        Assert.True(s == (std.di*)At(field, 0));
+        Assert.Equal("second", Native.Read(s));
+        Assert.Equal(0u, M.cdq(d));
+    }
+
+    [Fact]
     public void CopyOfTwoSessionsIntoThree() {
         var from = M.MutablePayloadFirstRepeated(M.fli(null));
         var to = M.MutablePayloadFirstRepeated(M.fli(null));
