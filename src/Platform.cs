@@ -4,7 +4,7 @@ using System.Net.Http;
 
 internal unsafe partial class Module1 {
 
-    private static readonly HttpClient httpClient = new HttpClient();
+    private static HttpClient httpClient;
 
     /// <summary>
     /// +8 holds the server's base URL.
@@ -32,6 +32,7 @@ internal unsafe partial class Module1 {
         }
         byte[] body;
         try {
+            httpClient ??= new HttpClient();
             using HttpResponseMessage answer = httpClient.Send(request);
             *status = (int)answer.StatusCode;
             if (!answer.IsSuccessStatusCode) {
