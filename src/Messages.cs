@@ -11,6 +11,18 @@ internal unsafe partial class Module1 {
         return f;
     }
 
+    /// <summary>
+    /// The message's unknown fields (+4), a heap std::string made empty on first use.
+    /// </summary>
+    internal static std.di* MutableUnknownFields(void* f) {
+        if (*(int*)((byte*)f + 4) == 0) {
+            std.di* unknown = (std.di*)@new(24u);
+            cee(unknown);
+            *(int*)((byte*)f + 4) = (int)unknown;
+        }
+        return (std.di*)*(int*)((byte*)f + 4);
+    }
+
     private static void ClearMessage(void* f) {
         *(int*)((byte*)f + 8) = 0;
         std.di* unknown = (std.di*)*(int*)((byte*)f + 4);

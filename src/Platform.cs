@@ -43,12 +43,7 @@ internal unsafe partial class Module1 {
             *status = 0;
             return false;
         }
-        std.di* unknown = (std.di*)*(int*)((byte*)response + 4);
-        if (unknown == null) {
-            unknown = (std.di*)@new(24u);
-            cee(unknown);
-            *(int*)((byte*)response + 4) = (int)unknown;
-        }
+        std.di* unknown = MutableUnknownFields(response);
         dfu(unknown, 0u);
         fixed (byte* bytes = body) {
             cjp(unknown, (sbyte*)bytes, (uint)body.Length);

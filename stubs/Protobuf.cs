@@ -48,12 +48,7 @@ internal unsafe partial class Module1 {
             *(int*)(e + 8) |= *(int*)(s + 8);
             std.di* unknown = (std.di*)*(int*)(s + 4);
             if (unknown != null) {
-                if (*(int*)(e + 4) == 0) {
-                    std.di* mine = (std.di*)@new(24u);
-                    cee(mine);
-                    *(int*)(e + 4) = (int)mine;
-                }
-                cjp((std.di*)*(int*)(e + 4), unknown);
+                cjp(MutableUnknownFields(e), unknown);
             }
         }
         *(int*)((byte*)f + 4) = size + n;
