@@ -1,5 +1,5 @@
-// Runs three jobs end to end: a log line, a message with sub-messages, and a request to the
-// stand-in server through the platform API.
+// Uses the platform API end to end: clones it for the stand-in server's URL, reports the device
+// version, writes a log line, sends a payload to the server and prints the UI locale.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -20,6 +20,21 @@ unsafe {
     }
     string Read(sbyte* p, uint n) => new string(p, 0, (int)n);
 
+    var probe = new TcpListener(IPAddress.Loopback, 0);
+    probe.Start();
+    int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+    probe.Stop();
+    using var server = new EchoServer(port);
+    std.di* none = String("");
+    var api = chw((syncer.WindowsAPI*)@new(260), 1, String($"http://127.0.0.1:{port}/"), none, none, none, none);
+    var clone = (syncer.WindowsAPI*)cia(api);
+
+    var request = (proto.api.ObjectRequest*)@new(80);
+    new Span<byte>(request, 80).Clear();
+    proto.api.DeviceVersion* version = chc(request);
+    cid(clone, version);
+    Console.WriteLine($"device version: type {(proto.http.Device_Type)(*(int*)((byte*)version + 40))}, OS {*(int*)((byte*)version + 44)} build {*(int*)((byte*)version + 52)}");
+
     var log = (syncer.@internal.LogStream*)@new(164);
     cab(log, (LogLevel)2, Text("Program.cs"), 42, Text("Main"));
     double value = 2.5;
@@ -29,27 +44,11 @@ unsafe {
     Console.WriteLine($"log line {*(int*)((byte*)log + 8)}: {Read(pbase, (uint)(*(int*)(buffer + 24) - (int)pbase))}");
     cad(log);
 
-    var toJs = (proto.bridge.ToJs*)@new(312);
-    new Span<byte>(toJs, 312).Clear();
-    syncer.Payload* payload = MutableChangesPayload(MutableNetworkChangesData(MutableUpdateFromNetwork(toJs)));
-    bool same = payload == MutableChangesPayload(MutableNetworkChangesData(MutableUpdateFromNetwork(toJs)));
-    Console.WriteLine($"payload made once: {same}, ToJs has-bits {*(int*)((byte*)toJs + 12)}");
-
-    var probe = new TcpListener(IPAddress.Loopback, 0);
-    probe.Start();
-    int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-    probe.Stop();
-    using var server = new EchoServer(port);
-    std.di* none = String("");
-    var api = chw((syncer.WindowsAPI*)@new(260), 1, String($"http://127.0.0.1:{port}/"), none, none, none, none);
-    var clone = (syncer.WindowsAPI*)cia(api);
-    var version = (proto.api.DeviceVersion*)fja(null);
-    cid(clone, version);
-    Console.WriteLine($"device version {*(int*)((byte*)version + 44)}.{*(int*)((byte*)version + 52)}, locale {GetLocale()}");
     var response = (google.protobuf.Message*)@new(16);
     new Span<byte>(response, 16).Clear();
     int status;
     bool ok = cie(clone, String("sync"), String("hello server"), response, true, &status);
     var answer = (std.di*)*(int*)((byte*)response + 4);
     Console.WriteLine($"request: {ok}, status {status}, answer \"{Read(cdr(answer), cdq(answer))}\"");
+    Console.WriteLine($"locale: {GetLocale()}");
 }

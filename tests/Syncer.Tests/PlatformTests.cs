@@ -30,6 +30,7 @@ public unsafe class PlatformTests {
         cid(api, version);
         Assert.Equal(64 | 128 | 512, *(int*)((byte*)version + 8));
         Assert.Equal(System.Environment.OSVersion.Version.Major, *(int*)((byte*)version + 44));
+        Assert.Equal(System.Environment.OSVersion.Version.Build, *(int*)((byte*)version + 52));
 
         var response = Native.Zeroed<google.protobuf.Message>(16);
         int status = 0;
@@ -50,22 +51,30 @@ public unsafe class PlatformTests {
         Assert.Equal(0, *(int*)((byte*)response + 4));
     }
 
-    [Fact]
-    public void DatabaseIsDestroyedWithOrWithoutItsBlock() {
-        int before = HeapBlocksInUse;
+    private static syncer.Database* Database() {
         var db = Native.Zeroed<syncer.Database>(168);
         cee(GetDatabaseString(db));
         cjp(GetDatabaseString(db), Native.Text("a database path longer than sixteen"));
         *(int*)((byte*)db + 104) = (int)@new(32);
         *(int*)((byte*)db + 108) = (int)@new(32);
-        *(int*)((byte*)db + 112) = 1;
+        return db;
+    }
+
+    [Fact]
+    public void DatabaseIsDestroyedWithItsBlock() {
+        var db = Database();
+        int made = HeapBlocksInUse;
         Assert.True(GetDatabasePresence(db) == (syncer.Presence*)*(int*)((byte*)db + 104));
         Assert.True(GetDatabaseLocalIndexes(db) == (syncer.LocalIndexes*)*(int*)((byte*)db + 108));
-        Assert.True(DestroyDatabase(db, 0) == db);
-        Assert.Equal(before + 2, HeapBlocksInUse);
-        *(int*)((byte*)db + 104) = 0;
-        *(int*)((byte*)db + 108) = 0;
         DestroyDatabase(db, 1);
-        Assert.Equal(before + 1, HeapBlocksInUse);
+        Assert.Equal(made - 4, HeapBlocksInUse);
+    }
+
+    [Fact]
+    public void DatabaseDestroyedWithFlagsZeroKeepsItsBlock() {
+        var db = Database();
+        int made = HeapBlocksInUse;
+        Assert.True(DestroyDatabase(db, 0) == db);
+        Assert.Equal(made - 3, HeapBlocksInUse);
     }
 }
