@@ -14,7 +14,7 @@ internal unsafe partial class Module1
 
     internal static std.arf* dnx(std.arf* f, std.avc* _Pnode, std.aug* _Plist)
     {
-        *(std.avc**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
@@ -73,7 +73,7 @@ internal unsafe partial class Module1
 
     internal static std.arg* dod(std.arg* f, std.avf* _Pnode, std.ave* _Plist)
     {
-        *(std.avf**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
@@ -119,7 +119,7 @@ internal unsafe partial class Module1
 
     internal static std.arh* doj(std.arh* f, std.avi* _Pnode, std.avh* _Plist)
     {
-        *(std.avi**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
@@ -140,7 +140,7 @@ internal unsafe partial class Module1
 
     internal static std.axa* dop(std.axa* f, std.avp* _Pnode, std.avo* _Plist)
     {
-        *(std.avp**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
@@ -173,7 +173,7 @@ internal unsafe partial class Module1
 
     internal static std.arj* dov(std.arj* f, std.avu* _Pnode, std.avt* _Plist)
     {
-        *(std.avu**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
@@ -252,43 +252,43 @@ internal unsafe partial class Module1
 
     internal static std.axb* dpk(std.axb* f, std.aus* _Pnode, std.aur* _Plist)
     {
-        *(std.aus**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
     internal static std.axc* dpq(std.axc* f, std.auv* _Pnode, std.auu* _Plist)
     {
-        *(std.auv**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
     internal static std.axd* dpw(std.axd* f, std.auy* _Pnode, std.aux* _Plist)
     {
-        *(std.auy**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
     internal static std.axe* dqc(std.axe* f, std.avc* _Pnode, std.aug* _Plist)
     {
-        *(std.avc**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
     internal static std.axf* dqi(std.axf* f, std.avf* _Pnode, std.ave* _Plist)
     {
-        *(std.avf**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
     internal static std.axg* dqo(std.axg* f, std.avi* _Pnode, std.avh* _Plist)
     {
-        *(std.avi**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
     internal static std.axh* dqz(std.axh* f, std.avu* _Pnode, std.avt* _Plist)
     {
-        *(std.avu**)f = _Pnode;
+        *(int*)f = (int)_Pnode;
         return f;
     }
 
@@ -368,7 +368,7 @@ internal unsafe partial class Module1
         {
             ppv = null;
         }
-        *(void***)n = ppv;
+        *(int*)n = (int)ppv;
         return n;
     }
 
@@ -388,7 +388,7 @@ internal unsafe partial class Module1
         {
             ppv = null;
         }
-        *(void***)n = (void**)(*((int*)((int*)(f) + 1)) * 4 + (int)(ppv));
+        *(int*)n = *((int*)((int*)(f) + 1)) * 4 + (int)(ppv);
         return n;
     }
 
@@ -728,7 +728,7 @@ internal unsafe partial class Module1
 
     internal static void duu(std.awy* _Alval, std.avu** _Ptr, std.avu** f)
     {
-        *(std.avu**)_Ptr = *(std.avu**)f;
+        *(int*)_Ptr = *(int*)f;
     }
 
     internal static std.ays* duv(std.ays* _Val)
@@ -743,7 +743,7 @@ internal unsafe partial class Module1
 
     internal static void duy(std.avy* _Alval, std.aty** _Ptr, std.aty** f)
     {
-        *(std.aty**)_Ptr = *(std.aty**)f;
+        *(int*)_Ptr = *(int*)f;
     }
 
     /// <summary>
@@ -802,7 +802,7 @@ internal unsafe partial class Module1
 
     internal static google.protobuf.@internal.ayv* dvv(google.protobuf.@internal.ayv* f, void** it)
     {
-        *(void***)f = it;
+        *(int*)f = (int)it;
         return f;
     }
 
@@ -1073,7 +1073,7 @@ internal unsafe partial class Module1
 
     internal static google.protobuf.@internal.ata* dwt(google.protobuf.@internal.ata* f, google.protobuf.@internal.ayv* other)
     {
-        *(void***)f = *(void***)other;
+        *(int*)f = *(int*)other;
         return f;
     }
 

@@ -336,7 +336,7 @@ internal partial class Module1 {
   }
 
   internal static unsafe void cby(std.fh* _Al, sbyte** _Ptr, sbyte** _Val) {
-    *(sbyte**)_Ptr = *(sbyte**)_Val;
+    *(int*)_Ptr = *(int*)_Val;
   }
 
   internal static unsafe void* cbz(uint _Bytes) {
@@ -375,7 +375,7 @@ internal partial class Module1 {
     _Marker = (uint)@new(_RawBytes);
     if (_Marker != 0u) {
       _Ch = (_Marker + 35u) & 4294967264u;
-      *(sbyte**)(_Ch - 4u) = (sbyte*)_Marker;
+      *(int*)(_Ch - 4u) = (int)_Marker;
       return (void*)_Ch;
     }
     // A zero result from @new never reaches the caller as a pointer; it goes to
@@ -1001,7 +1001,7 @@ internal partial class Module1 {
   }
 
   internal static unsafe sbyte* cjf(std.mr* self) {
-    return *(sbyte**)self;
+    return (sbyte*)*(int*)self;
   }
 
   internal static unsafe uint cjg(std.dw* self) {
@@ -1016,7 +1016,7 @@ internal partial class Module1 {
 
     __retval = (char*)self;
     if ((uint)*(int*)((nint)self + 20) >= 8u) {
-      return *(char**)self;
+      return (char*)*(int*)self;
     }
     return __retval;
   }
@@ -1065,7 +1065,7 @@ internal partial class Module1 {
     if ((uint)*(int*)((nint)self + 20) >= 16u) {
       res0 = *(sbyte**)self;
     }
-    *(sbyte**)_Result = res0;
+    *(int*)_Result = (int)res0;
     return _Result;
   }
 

@@ -27,7 +27,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.fx* InitFacetHolder(std.fx* f, std._Facet_base* _Ptr) {
-        *(std._Facet_base**)f = _Ptr;
+        *(int*)f = (int)_Ptr;
         return f;
     }
 
@@ -40,7 +40,7 @@ internal unsafe partial class Module1 {
     /// is changed here.
     /// </summary>
     internal static void SetSharedRequest(std.aot* f, HttpRequest* _Px, std._Ref_count_base* _Rx) {
-        *(HttpRequest**)f = _Px;
+        *(int*)f = (int)_Px;
         *(int*)((byte*)f + 4) = (int)_Rx;
     }
 
@@ -71,7 +71,7 @@ internal unsafe partial class Module1 {
     /// Measures the distance between the two stored char pointers, counted in char elements.
     /// </summary>
     internal static int CharDistance(char** _First, char** _Last, std.random_access_iterator_tag tag) {
-        return (int)(*_Last - *_First);
+        return (int)((char*)*(int*)_Last - (char*)*(int*)_First);
     }
 
     internal static char* UnfancyCharPointer(char* _Src, int length) {
@@ -93,7 +93,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void SeekCharIterator(char** _It, char* _UIt) {
-        *_It = _UIt;
+        *(int*)_It = (int)_UIt;
     }
 
     /// <summary>
@@ -107,8 +107,8 @@ internal unsafe partial class Module1 {
     /// Like SetSharedRequest, only the two words are written and no count is changed.
     /// </summary>
     internal static void SetSharedPointerParts(std.apb* f, HttpRequest* _Other_ptr, std._Ref_count_base* _Other_rep) {
-        *(HttpRequest**)f = _Other_ptr;
-        *(std._Ref_count_base**)((byte*)f + 4) = _Other_rep;
+        *(int*)f = (int)_Other_ptr;
+        *(int*)((byte*)f + 4) = (int)_Other_rep;
     }
 
     internal static uint MaxSizeAoz(std.aoz* f) {
@@ -128,7 +128,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.fz* InitFacetPair(std.fz* f, std._Zero_then_variadic_args_t tag, std._Facet_base** n) {
-        *(std._Facet_base**)f = *n;
+        *(int*)f = *(int*)n;
         return f;
     }
 
@@ -173,11 +173,11 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.di* GetArenaStringValue(google.protobuf.@internal.ArenaStringPtr* f) {
-        return *(std.di**)f;
+        return (std.di*)*(int*)f;
     }
 
     internal static google.protobuf.Arena* GetRepeatedFieldArena(google.protobuf.@internal.RepeatedPtrFieldBase* f) {
-        return *(google.protobuf.Arena**)f;
+        return (google.protobuf.Arena*)*(int*)f;
     }
 
     internal static int GetRepeatedFieldSize(google.protobuf.@internal.RepeatedPtrFieldBase* f) {
@@ -189,7 +189,7 @@ internal unsafe partial class Module1 {
     /// bytes past the rep header.
     /// </summary>
     internal static void** GetRepeatedFieldElements(google.protobuf.@internal.RepeatedPtrFieldBase* f) {
-        byte* rep = *(byte**)((byte*)f + 12);
+        byte* rep = (byte*)*(int*)((byte*)f + 12);
         return rep != null ? (void**)(rep + 4) : null;
     }
 
@@ -205,7 +205,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.di* GetCompanyDataFirstField(syncer.User_CompanyData* f) {
-        return *(std.di**)((byte*)f + 16);
+        return (std.di*)*(int*)((byte*)f + 16);
     }
 
     internal static bool CompanyDataHasSecondField(syncer.User_CompanyData* f) {
@@ -213,7 +213,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.di* GetCompanyDataSecondField(syncer.User_CompanyData* f) {
-        return *(std.di**)((byte*)f + 20);
+        return (std.di*)*(int*)((byte*)f + 20);
     }
 
     internal static bool UserHasFieldAtBit29(syncer.User* f) {
@@ -237,7 +237,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.di* GetTransientSectionsField(syncer.TransientSections* f) {
-        return *(std.di**)((byte*)f + 16);
+        return (std.di*)*(int*)((byte*)f + 16);
     }
 
     internal static int GetPayloadFirstRepeatedSize(syncer.Payload* f) {
@@ -280,17 +280,17 @@ internal unsafe partial class Module1 {
         *(int*)((byte*)f + 8) |= 1;
         syncer.Payload** payload = (syncer.Payload**)((byte*)f + 128);
         if (*(int*)payload == 0) {
-            *payload = fli(null);
+            *(int*)payload = (int)fli(null);
         }
-        return *payload;
+        return (syncer.Payload*)*(int*)payload;
     }
 
     internal static std.di* GetNotificationMessageText(syncer.Notification_Message* f) {
-        return *(std.di**)((byte*)f + 16);
+        return (std.di*)*(int*)((byte*)f + 16);
     }
 
     internal static std.di* GetNotificationStringAt16(syncer.Notification* f) {
-        return *(std.di**)((byte*)f + 16);
+        return (std.di*)*(int*)((byte*)f + 16);
     }
 
     internal static int GetNotificationIntField(syncer.Notification* f) {
@@ -302,19 +302,19 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.di* GetNotificationStringAt20(syncer.Notification* f) {
-        return *(std.di**)((byte*)f + 20);
+        return (std.di*)*(int*)((byte*)f + 20);
     }
 
     internal static std.di* GetNotificationStringAt24(syncer.Notification* f) {
-        return *(std.di**)((byte*)f + 24);
+        return (std.di*)*(int*)((byte*)f + 24);
     }
 
     internal static std.di* GetNotificationStringAt28(syncer.Notification* f) {
-        return *(std.di**)((byte*)f + 28);
+        return (std.di*)*(int*)((byte*)f + 28);
     }
 
     internal static std.di* GetNotificationStringAt32(syncer.Notification* f) {
-        return *(std.di**)((byte*)f + 32);
+        return (std.di*)*(int*)((byte*)f + 32);
     }
 
     internal static syncer.LogMessage_Level GetLogLevel(syncer.LogMessage* f) {
@@ -331,7 +331,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.di* GetLogMessageText(syncer.LogMessage* f) {
-        return *(std.di**)((byte*)f + 16);
+        return (std.di*)*(int*)((byte*)f + 16);
     }
 
     internal static int GetLogIntField(syncer.LogMessage* f) {
@@ -344,7 +344,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.di* GetLogSecondString(syncer.LogMessage* f) {
-        return *(std.di**)((byte*)f + 24);
+        return (std.di*)*(int*)((byte*)f + 24);
     }
 
     /// <summary>
@@ -356,19 +356,19 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.di* GetHostStringAt32(syncer.Host* f) {
-        return *(std.di**)((byte*)f + 32);
+        return (std.di*)*(int*)((byte*)f + 32);
     }
 
     internal static std.di* GetHostStringAt36(syncer.Host* f) {
-        return *(std.di**)((byte*)f + 36);
+        return (std.di*)*(int*)((byte*)f + 36);
     }
 
     internal static std.di* GetHostStringAt40(syncer.Host* f) {
-        return *(std.di**)((byte*)f + 40);
+        return (std.di*)*(int*)((byte*)f + 40);
     }
 
     internal static std.di* GetHostStringAt72(syncer.Host* f) {
-        return *(std.di**)((byte*)f + 72);
+        return (std.di*)*(int*)((byte*)f + 72);
     }
 
     /// <summary>
@@ -380,7 +380,7 @@ internal unsafe partial class Module1 {
         // otherwise the first word points to them. The length comes from offset 16, so a string of
         // capacity 15 and length 3 gives a slice over the inline bytes with size 3.
         sbyte* data = 16u > *(uint*)((byte*)s + 20) ? (sbyte*)s : *(sbyte**)s;
-        *(sbyte**)f = data;
+        *(int*)f = (int)data;
         *(int*)((byte*)f + 4) = *(int*)((byte*)s + 16);
         return f;
     }
@@ -398,7 +398,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static syncer.Handlers* GetApplicationHandlers(syncer.Application* f) {
-        return *(syncer.Handlers**)((byte*)f + 28);
+        return (syncer.Handlers*)*(int*)((byte*)f + 28);
     }
 
     internal static void OnSavingPayloadsChanged(syncer.Delegate* f, bool saving_payloads) {
@@ -450,18 +450,18 @@ internal unsafe partial class Module1 {
         *(int*)((byte*)f + 8) |= 1;
         syncer.ChangesData** changes = (syncer.ChangesData**)((byte*)f + 16);
         if (*(int*)changes == 0) {
-            *changes = flh(null);
+            *(int*)changes = (int)flh(null);
         }
-        return *changes;
+        return (syncer.ChangesData*)*(int*)changes;
     }
 
     internal static syncer.UnsavedChanges* MutableUnsavedChanges(proto.bridge.ToJs_UpdateUnsavedChanges* f) {
         *(int*)((byte*)f + 8) |= 1;
         syncer.UnsavedChanges** changes = (syncer.UnsavedChanges**)((byte*)f + 16);
         if (*(int*)changes == 0) {
-            *changes = flk(null);
+            *(int*)changes = (int)flk(null);
         }
-        return *changes;
+        return (syncer.UnsavedChanges*)*(int*)changes;
     }
 
     internal static void SetToJsOp(proto.bridge.ToJs* f, proto.bridge.ToJs_Op value) {
@@ -476,10 +476,10 @@ internal unsafe partial class Module1 {
     internal static proto.bridge.ToJs_UpdateFromNetwork* MutableUpdateFromNetwork(proto.bridge.ToJs* f) {
         *(int*)((byte*)f + 12) |= 32;
         proto.bridge.ToJs_UpdateFromNetwork** update = (proto.bridge.ToJs_UpdateFromNetwork**)((byte*)f + 172);
-        if (*update == null) {
-            *update = flm(null);
+        if (*(int*)update == 0) {
+            *(int*)update = (int)flm(null);
         }
-        return *update;
+        return (proto.bridge.ToJs_UpdateFromNetwork*)*(int*)update;
     }
 
     /// <summary>
@@ -489,25 +489,25 @@ internal unsafe partial class Module1 {
     internal static syncer.TransientSections* ReleaseTransientSections(proto.bridge.ToJs* f) {
         *(int*)((byte*)f + 12) &= ~1024;
         syncer.TransientSections** slot = (syncer.TransientSections**)((byte*)f + 192);
-        syncer.TransientSections* sections = *slot;
-        *slot = null;
+        syncer.TransientSections* sections = (syncer.TransientSections*)*(int*)slot;
+        *(int*)slot = 0;
         return sections;
     }
 
     internal static proto.bridge.ToJs_UpdateUnsavedChanges* MutableUpdateUnsavedChanges(proto.bridge.ToJs* f) {
         *(int*)((byte*)f + 12) |= 16384;
         proto.bridge.ToJs_UpdateUnsavedChanges** update = (proto.bridge.ToJs_UpdateUnsavedChanges**)((byte*)f + 208);
-        if (*update == null) {
-            *update = fln(null);
+        if (*(int*)update == 0) {
+            *(int*)update = (int)fln(null);
         }
-        return *update;
+        return (proto.bridge.ToJs_UpdateUnsavedChanges*)*(int*)update;
     }
 
     /// <summary>
     /// A null state pointer is how an OK status is represented. StatusIsOk relies on this.
     /// </summary>
     internal static leveldb.Status* InitOkStatus(leveldb.Status* f) {
-        *(sbyte**)f = null;
+        *(int*)f = 0;
         return f;
     }
 
@@ -516,7 +516,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static bool StatusIsOk(leveldb.Status* f) {
-        return *(sbyte**)f == null;
+        return *(int*)f == 0;
     }
 
     /// <summary>
@@ -524,7 +524,7 @@ internal unsafe partial class Module1 {
     /// </summary>
     internal static leveldb.Status* CopyStatus(leveldb.Status* f, leveldb.Status* s) {
         sbyte* state = (sbyte*)*(int*)s;
-        *(sbyte**)f = state == null ? null : fls(state);
+        *(int*)f = state == null ? 0 : (int)fls(state);
         return f;
     }
 
@@ -546,11 +546,11 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.di* GetResponseFrameId(proto.handlers.GetElementFrame_Response* f) {
-        return *(std.di**)((byte*)f + 16);
+        return (std.di*)*(int*)((byte*)f + 16);
     }
 
     internal static std.di* GetResponseElementId(proto.handlers.GetElementFrame_Response* f) {
-        return *(std.di**)((byte*)f + 20);
+        return (std.di*)*(int*)((byte*)f + 20);
     }
 
     internal static bool ChangesFirstFlag(syncer.Changes* f) {
@@ -612,35 +612,35 @@ internal unsafe partial class Module1 {
     }
 
     internal static proto.handlers.GetElementFrame_Response* ResponseIteratorCurrent(std.ash* f) {
-        return *(proto.handlers.GetElementFrame_Response**)((byte*)f + 40);
+        return (proto.handlers.GetElementFrame_Response*)*(int*)((byte*)f + 40);
     }
 
     internal static proto.handlers.GetElementFrame_Response* ResponseIteratorCurrentConst(std.ash* f) {
-        return *(proto.handlers.GetElementFrame_Response**)((byte*)f + 40);
+        return (proto.handlers.GetElementFrame_Response*)*(int*)((byte*)f + 40);
     }
 
     internal static proto.handlers.GetElementFrame_Request* RequestIteratorCurrent(std.asi* f) {
-        return *(proto.handlers.GetElementFrame_Request**)((byte*)f + 40);
+        return (proto.handlers.GetElementFrame_Request*)*(int*)((byte*)f + 40);
     }
 
     internal static proto.handlers.GetElementFrame_Request* RequestIteratorCurrentConst(std.asi* f) {
-        return *(proto.handlers.GetElementFrame_Request**)((byte*)f + 40);
+        return (proto.handlers.GetElementFrame_Request*)*(int*)((byte*)f + 40);
     }
 
     internal static proto.api.SyncerResponse* SyncerResponseIteratorCurrent(std.asj* f) {
-        return *(proto.api.SyncerResponse**)((byte*)f + 40);
+        return (proto.api.SyncerResponse*)*(int*)((byte*)f + 40);
     }
 
     internal static proto.api.SyncerResponse* SyncerResponseIteratorCurrentConst(std.asj* f) {
-        return *(proto.api.SyncerResponse**)((byte*)f + 40);
+        return (proto.api.SyncerResponse*)*(int*)((byte*)f + 40);
     }
 
     internal static proto.bridge.ToJs* ToJsIteratorCurrent(std.ask* f) {
-        return *(proto.bridge.ToJs**)((byte*)f + 40);
+        return (proto.bridge.ToJs*)*(int*)((byte*)f + 40);
     }
 
     internal static proto.bridge.ToJs* ToJsIteratorCurrentConst(std.ask* f) {
-        return *(proto.bridge.ToJs**)((byte*)f + 40);
+        return (proto.bridge.ToJs*)*(int*)((byte*)f + 40);
     }
 
     /// <summary>
@@ -655,7 +655,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.aqu* InitSectionTypeRange(std.aqu* f, proto.section.Section_Type* _First_arg, proto.section.Section_Type* _Last_arg) {
-        *(proto.section.Section_Type**)f = _First_arg;
+        *(int*)f = (int)_First_arg;
         *(int*)((byte*)f + 4) = (int)_Last_arg;
         return f;
     }
@@ -684,13 +684,13 @@ internal unsafe partial class Module1 {
     /// Leaves null behind, so the caller takes over the returned buffer.
     /// </summary>
     internal static sbyte* ReleaseStaticHeapBuffer(msclr.interop.details.asu* f) {
-        sbyte* buffer = *(sbyte**)f;
-        *(sbyte**)f = null;
+        sbyte* buffer = (sbyte*)*(int*)f;
+        *(int*)f = 0;
         return buffer;
     }
 
     internal static sbyte* GetStaticHeapBuffer(msclr.interop.details.asu* f) {
-        return *(sbyte**)f;
+        return (sbyte*)*(int*)f;
     }
 
     /// <summary>
@@ -698,11 +698,11 @@ internal unsafe partial class Module1 {
     /// ReleaseStaticHeapBuffer expecting the old buffer to be freed.
     /// </summary>
     internal static void FreeStaticHeapBuffer(msclr.interop.details.asu* f) {
-        fhx(*(sbyte**)f);
+        fhx((sbyte*)*(int*)f);
     }
 
     internal static msclr.interop.details.asu* AllocateStaticHeapBuffer(msclr.interop.details.asu* f, uint _size) {
-        *(void**)f = fjq(_size);
+        *(int*)f = (int)fjq(_size);
         return f;
     }
 
@@ -713,7 +713,7 @@ internal unsafe partial class Module1 {
     internal static std.aqt* InitAqtProxy(std.aqt* f) {
         *(int*)f = 0;
         *(int*)((byte*)f + 4) = 0;
-        *(void**)f = dmv((std.auk*)f);
+        *(int*)f = (int)dmv((std.auk*)f);
         return f;
     }
 
@@ -722,7 +722,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static syncer.Handlers* GetHandlersIteratorCurrent(std.asy* f) {
-        return *(syncer.Handlers**)f;
+        return (syncer.Handlers*)*(int*)f;
     }
 
     /// <summary>
@@ -954,7 +954,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static proto.handlers.GetElementFrame_Request* RequestIteratorValue(std.asi* f) {
-        return *(proto.handlers.GetElementFrame_Request**)((byte*)f + 40);
+        return (proto.handlers.GetElementFrame_Request*)*(int*)((byte*)f + 40);
     }
 
     internal static void IncrementAtr(std.atr* f) {
@@ -970,7 +970,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static proto.api.SyncerResponse* SyncerResponseIteratorValue(std.asj* f) {
-        return *(proto.api.SyncerResponse**)((byte*)f + 40);
+        return (proto.api.SyncerResponse*)*(int*)((byte*)f + 40);
     }
 
     /// <summary>
@@ -979,7 +979,7 @@ internal unsafe partial class Module1 {
     internal static std.ats* InitAtsProxy(std.ats* f, std.att* _Parg) {
         *(int*)f = 0;
         *(int*)((byte*)f + 4) = 0;
-        *(void**)f = dmv((std.auk*)f);
+        *(int*)f = (int)dmv((std.auk*)f);
         return f;
     }
 }

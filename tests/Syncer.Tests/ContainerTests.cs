@@ -48,9 +48,11 @@ public unsafe class ContainerTests {
         int* c = Callable();
         Module1.ceo((std.mv*)it, (std.nh*)c);
         calls = 0;
+        *(int*)((byte*)it + 44) = -1;
         foreach (int e in elems) {
             Module1.IncrementAtp(it);
             Assert.Equal(e, *(int*)Module1.ResponseSlotPointer((std.atc*)it));
+            Assert.True(Module1.ResponseIteratorCurrent((std.ash*)it) == (void*)e);
         }
         Module1.cdx((std.mv*)it);
         Assert.Equal(1, dealloc);

@@ -30,9 +30,13 @@ public unsafe class MessageTests {
     [Fact]
     public void UpdateFromNetworkGivesOnePayload() {
         var js = Native.Zeroed<proto.bridge.ToJs>(312);
-        var p = M.MutableChangesPayload(M.MutableNetworkChangesData(M.MutableUpdateFromNetwork(js)));
+        *(int*)((byte*)js + 176) = -1;
+        var u = M.MutableUpdateFromNetwork(js);
+        Assert.Equal((long)u, At(js, 172));
+        var p = M.MutableChangesPayload(M.MutableNetworkChangesData(u));
         Assert.True(p == M.MutableChangesPayload(M.MutableNetworkChangesData(M.MutableUpdateFromNetwork(js))));
         Assert.Equal(32, At(js, 12));
+        Assert.Equal(-1, At(js, 176));
         Assert.Equal((int)p, At((void*)At((void*)At(js, 172), 16), 128));
     }
 
@@ -46,10 +50,13 @@ public unsafe class MessageTests {
         Assert.Equal(0, At(p, 8) | At(p, 4) | At(p, 420));
         Assert.True(c == M.MutableNetworkChangesData(u) && p == M.MutableChangesPayload(c));
         Dirty(24);
+        *(int*)((byte*)js + 212) = -1;
         var uc = M.MutableUpdateUnsavedChanges(js);
+        Assert.Equal((long)uc, At(js, 208));
         var ch = M.MutableUnsavedChanges(uc);
-        Assert.True(ch == M.MutableUnsavedChanges(uc));
+        Assert.True(uc == M.MutableUpdateUnsavedChanges(js) && ch == M.MutableUnsavedChanges(uc));
         Assert.Equal(At(uc, 16), (long)ch);
+        Assert.Equal(-1, At(js, 212));
         Assert.Equal(16384 | 32, At(js, 12));
         var req = Native.Zeroed<proto.api.ObjectRequest>(80);
         var dv = M.chc(req);
@@ -63,9 +70,11 @@ public unsafe class MessageTests {
         var js = Native.Zeroed<proto.bridge.ToJs>(312);
         var t = Native.Zeroed<syncer.TransientSections>(16);
         *(int*)((byte*)js + 192) = (int)t;
+        *(int*)((byte*)js + 196) = -1;
         *(int*)((byte*)js + 12) = 1024 | 32;
         Assert.True(M.drt(null, M.ReleaseTransientSections(js), null) == t);
         Assert.Equal(32, At(js, 12));
+        Assert.Equal(-1, At(js, 196));
         Assert.True(M.ReleaseTransientSections(js) == null);
     }
 
@@ -110,10 +119,13 @@ public unsafe class MessageTests {
         *(int*)(El(from, 0) + 4) = (int)Native.String("xy");
         M.drj(to, from);
         Assert.Equal(2, M.dri(to));
-        var b = Native.Zeroed<google.protobuf.@internal.ata>(8);
-        var e = Native.Zeroed<google.protobuf.@internal.ata>(8);
-        M.dro((google.protobuf.wg*)to, b);
+        var b = Native.Zeroed<google.protobuf.@internal.ata>(12);
+        var e = (google.protobuf.@internal.ata*)((byte*)b + 4);
+        *(int*)((byte*)b + 8) = -1;
         M.drp((google.protobuf.wg*)to, e);
+        M.dro((google.protobuf.wg*)to, b);
+        Assert.Equal(8, At(e, 0) - At(b, 0));
+        Assert.Equal(-1, At(b, 8));
         int i = 0;
         for (; M.TrailingIteratorsDiffer(b, e); i++, M.AdvanceTrailingIterator(b))
             Assert.Equal(At(El(from, i), 8), At((void*)*(int*)*(int*)b, 8));
@@ -167,15 +179,25 @@ public unsafe class MessageTests {
         M.DestroyStatus(b);
         Assert.Equal(used, M.HeapBlocksInUse);
         M.DestroyStatus(a);
+        var h = Native.Zeroed<msclr.interop.details.asu>(8);
+        *(int*)((byte*)h + 4) = -1;
+        var buf = M.GetStaticHeapBuffer(M.AllocateStaticHeapBuffer(h, 10));
+        Assert.True(buf != null && M.ReleaseStaticHeapBuffer(h) == buf);
+        Assert.Equal(0, At(h, 0));
+        Assert.Equal(-1, At(h, 4));
+        M.fhx(buf);
     }
 
     [Fact]
     public void OkStatusCopiedStaysOk() {
-        var a = M.InitOkStatus(Native.Zeroed<leveldb.Status>(4));
-        var b = Native.Zeroed<leveldb.Status>(4);
+        var a = Native.Zeroed<leveldb.Status>(8);
+        var b = Native.Zeroed<leveldb.Status>(8);
+        *(int*)((byte*)a + 4) = *(int*)((byte*)b + 4) = -1;
+        M.InitOkStatus(a);
         int used = M.HeapBlocksInUse;
         M.CopyStatus(b, a);
-        Assert.True(M.StatusIsOk(b));
+        Assert.True(M.StatusIsOk(a) && M.StatusIsOk(b));
+        Assert.Equal(-1, At(a, 4) & At(b, 4));
         M.DestroyStatus(b);
         Assert.Equal(used, M.HeapBlocksInUse);
     }
