@@ -33,12 +33,14 @@ internal unsafe partial class Module1 {
 
     /// <summary>
     /// A BSTR (vt 8) points at UTF-16 text with its byte length in the 4 bytes before it; the copy
-    /// gets a block of its own. Interfaces (9, 13), arrays (0x2000) and by-ref values (0x4000)
-    /// are not copied here: DISP_E_BADVARTYPE.
+    /// gets a block of its own. An interface (9, 13) is copied as its pointer and AddRef'd (vtable
+    /// slot 1), a by-ref value (0x4000) as its pointer. A type a VARIANT cannot hold gives
+    /// DISP_E_BADVARTYPE, and so do arrays (0x2000) and records (36), which nothing here makes.
     /// </summary>
     internal static int VariantCopy(tagVARIANT* f, tagVARIANT* source) {
         ushort vt = *(ushort*)source;
-        if (vt == 9 || vt == 13 || (vt & 0x6000) != 0) {
+        int type = vt & ~0x4000;
+        if (type > 23 || type == 15 || (type != vt ? type < 2 : type == 12)) {
             return unchecked((int)0x80020008);
         }
         byte* text = (byte*)*(int*)((byte*)f + 8);
@@ -46,12 +48,14 @@ internal unsafe partial class Module1 {
             delete(text - 4, *(uint*)(text - 4) + 6u);
         }
         memmove(f, source, 16u);
-        text = (byte*)*(int*)((byte*)source + 8);
-        if (vt == 8 && text != null) {
-            uint length = *(uint*)(text - 4);
+        byte* value = (byte*)*(int*)((byte*)source + 8);
+        if (vt == 8 && value != null) {
+            uint length = *(uint*)(value - 4);
             byte* copy = (byte*)@new(length + 6u);
-            memmove(copy, text - 4, length + 6u);
+            memmove(copy, value - 4, length + 6u);
             *(int*)((byte*)f + 8) = (int)(copy + 4);
+        } else if ((vt == 9 || vt == 13) && value != null) {
+            (*(delegate*<void*, uint>*)(*(int*)value + 8))(value);
         }
         return 0;
     }

@@ -151,9 +151,22 @@ public unsafe class CoreTests {
         Assert.Equal("wxyz", new string(text, 0, 4));
         Assert.Equal(8, *((int*)text - 1));
 
-        *(ushort*)source = 9;
+        *(ushort*)source = 15;
         Assert.Equal(unchecked((int)0x80020008), Assert.Throws<COMException>(() => ccv(copy, source)).HResult);
+
+        long* vtable = Native.Zeroed<long>(24);
+        vtable[1] = (long)(nint)(delegate*<void*, uint>)&AddRef;
+        int* unknown = Native.Zeroed<int>(4);
+        *unknown = (int)vtable;
+        *(ushort*)source = 13;
+        *(int*)((byte*)source + 8) = (int)unknown;
+        copy = ccv(Native.Zeroed<_variant_t>(16), source);
+        Assert.Equal((int)unknown, *(int*)((byte*)copy + 8));
+        Assert.Equal(1, addRefs);
     }
+
+    static int addRefs;
+    static uint AddRef(void* p) => (uint)++addRefs;
 
     [Fact]
     public void ChangesAreEmptyOnlyWithoutCountsAndFlags() {
