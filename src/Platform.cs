@@ -1,6 +1,7 @@
 // The platform API: the Windows API object, the device version and the database's destructor.
 using System;
 using System.Net.Http;
+using System.Threading.Tasks;
 
 internal unsafe partial class Module1 {
 
@@ -39,7 +40,7 @@ internal unsafe partial class Module1 {
                 return false;
             }
             body = answer.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-        } catch (HttpRequestException) {
+        } catch (Exception e) when (e is HttpRequestException or InvalidOperationException or TaskCanceledException) {
             *status = 0;
             return false;
         }

@@ -13,9 +13,9 @@ public unsafe class PlatformTests {
         return port;
     }
 
-    private static syncer.WindowsAPI* Api(int port) {
+    private static syncer.WindowsAPI* Api(int port, string scheme = "http://") {
         std.di* none = Native.String("");
-        return chw((syncer.WindowsAPI*)@new(260), 7, Native.String("http://127.0.0.1:" + port + "/"), none, none, Native.String("device"), none);
+        return chw((syncer.WindowsAPI*)@new(260), 7, Native.String(scheme + "127.0.0.1:" + port + "/"), none, none, Native.String("device"), none);
     }
 
     [Fact]
@@ -42,11 +42,13 @@ public unsafe class PlatformTests {
         Assert.Equal(2, GetLocale().Length);
     }
 
-    [Fact]
-    public void RequestWithoutAnswerFails() {
+    [Theory]
+    [InlineData("http://")]
+    [InlineData("")]
+    public void RequestWithoutAnswerFails(string scheme) {
         var response = Native.Zeroed<google.protobuf.Message>(16);
         int status = -1;
-        Assert.False(cie(Api(FreePort()), Native.String("sync"), Native.String("ping"), response, true, &status));
+        Assert.False(cie(Api(FreePort(), scheme), Native.String("sync"), Native.String("ping"), response, true, &status));
         Assert.Equal(0, status);
         Assert.Equal(0, *(int*)((byte*)response + 4));
     }
