@@ -152,7 +152,7 @@ public unsafe class CoreTests {
         Assert.Equal(8, *((int*)text - 1));
 
         *(ushort*)source = 15;
-        Assert.Equal(unchecked((int)0x80020008), Assert.Throws<COMException>(() => ccv(copy, source)).HResult);
+        Assert.Equal(unchecked((int)0x80020008), Assert.Throws<COMException>(() => ccv(Native.Zeroed<_variant_t>(16), source)).HResult);
 
         long* vtable = Native.Zeroed<long>(24);
         vtable[1] = (long)(nint)(delegate*<void*, uint>)&AddRef;
