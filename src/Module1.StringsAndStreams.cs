@@ -28,7 +28,7 @@ internal partial class Module1 {
         _End = _End + 1;
       } while (*_End != 0);
     }
-    return (uint)(int)(_End - _First);
+    return (uint)(_End - _First);
   }
 
   internal static unsafe void byw(sbyte* _Left, sbyte* _Right) {
@@ -37,7 +37,7 @@ internal partial class Module1 {
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   internal static unsafe bool byx(sbyte* _Left, sbyte* _Right) {
-    return (byte)((*_Left == *_Right) ? 1 : 0) != 0;
+    return *_Left == *_Right;
   }
 
   /// <summary>
@@ -56,7 +56,7 @@ internal partial class Module1 {
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   internal static unsafe bool bza(int* _Left, int* _Right) {
-    return (byte)((*(int*)_Left == *(int*)_Right) ? 1 : 0) != 0;
+    return *_Left == *_Right;
   }
 
   /// <summary>
@@ -150,7 +150,7 @@ internal partial class Module1 {
 
     _Pnext = fhj((std.eq*)self);
     if ((_Pnext != null) && ((nuint)_Pnext > (nuint)fhk((std.eq*)self))) {
-      if ((((-1 == _Meta) ? 1 : 0) != 0) || ((byte)(((sbyte)_Meta == *(sbyte*)(_Pnext - 1)) ? 1 : 0) != 0) || ((*(int*)((nint)self + 60) & 2) == 0)) {
+      if (-1 == _Meta || (sbyte)_Meta == *(_Pnext - 1) || (*(int*)((nint)self + 60) & 2) == 0) {
         // The position is moved back one before the overwrite, so the write lands on the previous
         // byte. A -1 is never written into the buffer.
         fhg((std.eq*)self, -1);
@@ -226,14 +226,14 @@ internal partial class Module1 {
   }
 
   internal static unsafe uint cbc(std.di* self) {
-    return 2147483647u;
+    return int.MaxValue;
   }
 
   /// <summary>
   /// Returns the larger value, compared as unsigned, and gives _Left on a tie.
   /// </summary>
   internal static unsafe uint* cbd(uint* _Left, uint* _Right) {
-    if ((uint)(int)*(int*)_Left >= (uint)(int)*(int*)_Right) {
+    if (*_Left >= *_Right) {
       return _Left;
     }
     return _Right;
@@ -307,7 +307,7 @@ internal partial class Module1 {
   /// Returns the smaller value, compared as unsigned, and gives _Left on a tie.
   /// </summary>
   internal static unsafe uint* cbr(uint* _Left, uint* _Right) {
-    if ((uint)(int)*(int*)_Right >= (uint)(int)*(int*)_Left) {
+    if (*_Right >= *_Left) {
       return _Left;
     }
     return _Right;
@@ -318,7 +318,7 @@ internal partial class Module1 {
   }
 
   internal static unsafe sbyte** cbu(sbyte** _Left, sbyte** _Right) {
-    if ((uint)(int)*(int*)_Left >= (uint)(int)*(int*)_Right) {
+    if (*(uint*)_Left >= *(uint*)_Right) {
       return _Left;
     }
     return _Right;
@@ -430,7 +430,7 @@ internal partial class Module1 {
     uint _St;
 
     _St = (uint)(*(int*)self);
-    if ((byte)(((int)_St == (int)default_value) ? 1 : 0) != 0) {
+    if ((int)_St == (int)default_value) {
       _Ch = (std.di*)@new(24u);
       if (_Ch != null) {
         _Ch = foq(_Ch, value);
@@ -444,7 +444,7 @@ internal partial class Module1 {
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   internal static unsafe bool cda(google.protobuf.@internal.ArenaStringPtr* self, std.di* default_value) {
-    return (byte)((*(int*)self == (int)default_value) ? 1 : 0) != 0;
+    return *(int*)self == (int)default_value;
   }
 
   /// <summary>
@@ -582,12 +582,12 @@ internal partial class Module1 {
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   internal static unsafe bool ceq(std.mv* self) {
     // True when the stored pointer at +36 points back at this object.
-    return (byte)((*(int*)((nint)self + 36) == (int)self) ? 1 : 0) != 0;
+    return *(int*)((nint)self + 36) == (int)self;
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   internal static unsafe bool cer(std.mv* self) {
-    return (byte)((*(int*)((nint)self + 36) == 0) ? 1 : 0) != 0;
+    return *(int*)((nint)self + 36) == 0;
   }
 
   internal static unsafe void* ces(std.mv* self) {
@@ -655,7 +655,7 @@ internal partial class Module1 {
   internal static unsafe void cfq(std.akz* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Dealloc) {
     uint size;
 
-    if ((byte)((_Dealloc) ? 1 : 0) != 0) {
+    if (_Dealloc) {
       size = 8u;
       delete((void*)self, size);
     }
@@ -950,7 +950,7 @@ internal partial class Module1 {
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
   internal static unsafe bool cis(std.aoy* self, std.aoy* _Right) {
-    return (byte)(((byte)((*(int*)self == *(int*)_Right) ? 1 : 0) == 0) ? 1 : 0) != 0;
+    return *(int*)self != *(int*)_Right;
   }
 
   internal static unsafe std.aot* ciu(std.aoy* self) {
