@@ -17,7 +17,7 @@ internal unsafe partial class Module1 {
     internal static std.di* MutableUnknownFields(void* f) {
         if (*(int*)((byte*)f + 4) == 0) {
             std.di* unknown = (std.di*)@new(24u);
-            cee(unknown);
+            InitEmptyString(unknown);
             *(int*)((byte*)f + 4) = (int)unknown;
         }
         return (std.di*)*(int*)((byte*)f + 4);
@@ -35,7 +35,7 @@ internal unsafe partial class Module1 {
         return (proto.api.DeviceVersion*)NewMessage(56u);
     }
 
-    internal static syncer.Payload* fli(google.protobuf.Arena* arena) {
+    internal static syncer.Payload* NewPayloadMessage(google.protobuf.Arena* arena) {
         return (syncer.Payload*)NewMessage(424u);
     }
 

@@ -280,7 +280,7 @@ internal unsafe partial class Module1 {
         *(int*)((byte*)f + 8) |= 1;
         syncer.Payload** payload = (syncer.Payload**)((byte*)f + 128);
         if (*(int*)payload == 0) {
-            *(int*)payload = (int)fli(null);
+            *(int*)payload = (int)NewPayloadMessage(null);
         }
         return (syncer.Payload*)*(int*)payload;
     }
@@ -427,7 +427,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DestroyArt(std.art* f) {
-        dff((std.asw*)f);
+        DestroyTree((std.asw*)f);
     }
 
     internal static google.protobuf.Arena* GetUpdateFromNetworkArena(proto.bridge.ToJs_UpdateFromNetwork* f) {
@@ -512,7 +512,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DestroyStatus(leveldb.Status* f) {
-        fhx((sbyte*)*(int*)f);
+        DeleteArray((sbyte*)*(int*)f);
     }
 
     internal static bool StatusIsOk(leveldb.Status* f) {
@@ -698,11 +698,11 @@ internal unsafe partial class Module1 {
     /// ReleaseStaticHeapBuffer expecting the old buffer to be freed.
     /// </summary>
     internal static void FreeStaticHeapBuffer(msclr.interop.details.asu* f) {
-        fhx((sbyte*)*(int*)f);
+        DeleteArray((sbyte*)*(int*)f);
     }
 
     internal static msclr.interop.details.asu* AllocateStaticHeapBuffer(msclr.interop.details.asu* f, uint _size) {
-        *(int*)f = (int)fjq(_size);
+        *(int*)f = (int)NewArray(_size);
         return f;
     }
 
@@ -718,7 +718,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DestroyAsw(std.asw* f) {
-        dff(f);
+        DestroyTree(f);
     }
 
     internal static syncer.Handlers* GetHandlersIteratorCurrent(std.asy* f) {
@@ -847,7 +847,7 @@ internal unsafe partial class Module1 {
         if (_Newsize <= n) {
             dfu(f, _Newsize);
         } else {
-            cjp(f, _Newsize - n, _Ch);
+            StringAppend(f, _Newsize - n, _Ch);
         }
     }
 

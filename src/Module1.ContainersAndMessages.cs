@@ -40,20 +40,20 @@ internal unsafe partial class Module1
     /// ends both the walk and the recursion. The function recurses down the child in slot 2 and
     /// loops along the child in slot 0, so stack depth grows with one side of the tree only.
     /// </summary>
-    internal static void dob(std.asr* f, std.avc* _Rootnode)
+    internal static void EraseSubtree(std.asr* f, std.avc* _Rootnode)
     {
         var n = _Rootnode;
         if (*((byte*)(_Rootnode) + 13) == 0)
         {
             do
             {
-                dob(f, (std.avc*)*((int*)(n) + 2));
+                EraseSubtree(f, (std.avc*)*((int*)(n) + 2));
                 // The next child must be read before the node is freed below, because freeing it
                 // would leave this read pointing at released memory.
                 n = (std.avc*)*(int*)n;
                 // The stored value at int slot 4 is destroyed before its 72-byte node is released.
                 // Reversing these two calls would destroy freed memory.
-                dvh((std.ayk*)((int*)(_Rootnode) + 4));
+                DestroyMapEntry((std.ayk*)((int*)(_Rootnode) + 4));
                 dtt((std.awj*)f, _Rootnode);
                 _Rootnode = n;
             } while (*((byte*)(n) + 13) == 0);
@@ -88,18 +88,18 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same subtree teardown as above, for 48-byte nodes whose value is destroyed through dvd.
+    /// Same subtree teardown as above, for 48-byte nodes whose value is destroyed through DeleteMapEntry.
     /// </summary>
-    internal static void doh(std.ass* f, std.avf* _Rootnode)
+    internal static void EraseSubtree(std.ass* f, std.avf* _Rootnode)
     {
         var n = _Rootnode;
         if (*((byte*)(_Rootnode) + 13) == 0)
         {
             do
             {
-                doh(f, (std.avf*)*((int*)(n) + 2));
+                EraseSubtree(f, (std.avf*)*((int*)(n) + 2));
                 n = (std.avf*)*(int*)n;
-                dvd((std.aym*)((int*)(_Rootnode) + 4), 0);
+                DeleteMapEntry((std.aym*)((int*)(_Rootnode) + 4), 0);
                 dtv((std.awm*)f, _Rootnode);
                 _Rootnode = n;
             } while (*((byte*)(n) + 13) == 0);
@@ -191,7 +191,7 @@ internal unsafe partial class Module1
     /// Allocates room for _Count elements of 52 bytes. Requests of 4096 bytes or more go through
     /// cci, smaller ones through new, and a zero count returns null without allocating.
     /// </summary>
-    internal static std.avu* doz(std.awy* f, uint _Count)
+    internal static std.avu* AllocateAvuNodes(std.awy* f, uint _Count)
     {
         var n = _Count * 52;
 
@@ -221,10 +221,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same allocation rules as doz, for 20-byte elements. dtk frees these blocks with the matching
+    /// Same allocation rules as AllocateAvuNodes, for 20-byte elements. FreeSectionNode frees these blocks with the matching
     /// size of 20.
     /// </summary>
-    internal static std.aty* dph(std.avy* f, uint _Count)
+    internal static std.aty* AllocateSectionNodes(std.avy* f, uint _Count)
     {
         var n = _Count * 20;
 
@@ -305,12 +305,12 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool drh(std.di* _Left, std.di* _Right)
+    internal static bool StringEquals(std.di* _Left, std.di* _Right)
     {
         return dwg(_Left, _Right);
     }
 
-    internal static int dri(google.protobuf.vr* f)
+    internal static int GetSessionFieldSize(google.protobuf.vr* f)
     {
         return *((int*)((int*)(f) + 1));
     }
@@ -319,7 +319,7 @@ internal unsafe partial class Module1
     /// Copy-assignment: clear this field, then merge the other one in. The self-check matters,
     /// because clearing first would empty the source before the merge.
     /// </summary>
-    internal static void drj(google.protobuf.vr* f, google.protobuf.vr* other)
+    internal static void CopyAssignSessionField(google.protobuf.vr* f, google.protobuf.vr* other)
     {
         if ((int)(other) != (int)(f))
         {
@@ -328,12 +328,12 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static int drk(google.protobuf.vs* f)
+    internal static int GetUserPresenceFieldSize(google.protobuf.vs* f)
     {
         return *((int*)((int*)(f) + 1));
     }
 
-    internal static void drl(google.protobuf.vs* f, google.protobuf.vs* other)
+    internal static void CopyAssignUserPresenceField(google.protobuf.vs* f, google.protobuf.vs* other)
     {
         if ((int)(other) != (int)(f))
         {
@@ -356,7 +356,7 @@ internal unsafe partial class Module1
     /// begin() of a repeated field: the element array 4 bytes past the rep pointer (slot 3), or
     /// null when no rep has been allocated yet.
     /// </summary>
-    internal static google.protobuf.@internal.ata* dro(google.protobuf.wg* f, google.protobuf.@internal.ata* n)
+    internal static google.protobuf.@internal.ata* RepeatedPtrFieldBegin(google.protobuf.wg* f, google.protobuf.@internal.ata* n)
     {
         void** ppv;
         var t = (uint)(*((int*)((int*)(f) + 3)));
@@ -376,7 +376,7 @@ internal unsafe partial class Module1
     /// end() is begin plus count (slot 1) times 4-byte element pointers. With no rep and a count of
     /// 0, the result is also null.
     /// </summary>
-    internal static google.protobuf.@internal.ata* drp(google.protobuf.wg* f, google.protobuf.@internal.ata* n)
+    internal static google.protobuf.@internal.ata* RepeatedPtrFieldEnd(google.protobuf.wg* f, google.protobuf.@internal.ata* n)
     {
         void** ppv;
         var t = (uint)(*((int*)((int*)(f) + 3)));
@@ -392,50 +392,50 @@ internal unsafe partial class Module1
         return n;
     }
 
-    internal static syncer.Payload* drq(google.protobuf.Arena* arena)
+    internal static syncer.Payload* ArenaCreatePayload(google.protobuf.Arena* arena)
     {
-        return fli(arena);
+        return NewPayloadMessage(arena);
     }
 
-    internal static syncer.ChangesData* drr(google.protobuf.Arena* arena)
+    internal static syncer.ChangesData* ArenaCreateChangesData(google.protobuf.Arena* arena)
     {
         return flh(arena);
     }
 
-    internal static syncer.UnsavedChanges* drs(google.protobuf.Arena* arena)
+    internal static syncer.UnsavedChanges* ArenaCreateUnsavedChanges(google.protobuf.Arena* arena)
     {
         return flk(arena);
     }
 
-    internal static syncer.TransientSections* drt(google.protobuf.Arena* message_arena, syncer.TransientSections* submessage, google.protobuf.Arena* submessage_arena)
+    internal static syncer.TransientSections* GetOwnedTransientSections(google.protobuf.Arena* message_arena, syncer.TransientSections* submessage, google.protobuf.Arena* submessage_arena)
     {
         return (syncer.TransientSections*)flr(message_arena, (google.protobuf.MessageLite*)(submessage), submessage_arena);
     }
 
-    internal static proto.bridge.ToJs_UpdateFromNetwork* dru(google.protobuf.Arena* arena)
+    internal static proto.bridge.ToJs_UpdateFromNetwork* ArenaCreateUpdateFromNetwork(google.protobuf.Arena* arena)
     {
         return flm(arena);
     }
 
-    internal static proto.bridge.ToJs_UpdateUnsavedChanges* drv(google.protobuf.Arena* arena)
+    internal static proto.bridge.ToJs_UpdateUnsavedChanges* ArenaCreateUpdateUnsavedChanges(google.protobuf.Arena* arena)
     {
         return fln(arena);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool drw(std.di* _Left, sbyte* _Right)
+    internal static bool StringNotEquals(std.di* _Left, sbyte* _Right)
     {
         // Inequality is the negation of dwg, so it inherits the length-then-bytes rules.
         return !dwg(_Left, _Right);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool drw(std.di* _Left, std.di* _Right)
+    internal static bool StringNotEquals(std.di* _Left, std.di* _Right)
     {
         return !dwg(_Left, _Right);
     }
 
-    internal static std.ep* drx(std.ep* _Istr, std.di* _Str, sbyte _Delim)
+    internal static std.ep* GetLine(std.ep* _Istr, std.di* _Str, sbyte _Delim)
     {
         return frp(_Istr, _Str, _Delim);
     }
@@ -444,19 +444,19 @@ internal unsafe partial class Module1
     /// Log values are written to the output stream embedded at int slot 8 of the LogStream. Each
     /// overload returns the LogStream itself so calls can be chained.
     /// </summary>
-    internal static syncer.@internal.LogStream* dsb(syncer.@internal.LogStream* f, a.anz* value)
+    internal static syncer.@internal.LogStream* AppendLogText(syncer.@internal.LogStream* f, a.anz* value)
     {
         cce((std.eo*)((int*)(f) + 8), (sbyte*)value);
         return f;
     }
 
-    internal static syncer.@internal.LogStream* dsc(syncer.@internal.LogStream* f, a.bk* value)
+    internal static syncer.@internal.LogStream* AppendLogText(syncer.@internal.LogStream* f, a.bk* value)
     {
         cce((std.eo*)((int*)(f) + 8), (sbyte*)value);
         return f;
     }
 
-    internal static syncer.@internal.LogStream* dsd(syncer.@internal.LogStream* f, a.bm* value)
+    internal static syncer.@internal.LogStream* AppendLogText(syncer.@internal.LogStream* f, a.bm* value)
     {
         cce((std.eo*)((int*)(f) + 8), (sbyte*)value);
         return f;
@@ -465,19 +465,19 @@ internal unsafe partial class Module1
     /// <summary>
     /// Doubles go through the stream's numeric formatter instead of being written as a C string.
     /// </summary>
-    internal static syncer.@internal.LogStream* dse(syncer.@internal.LogStream* f, double* value)
+    internal static syncer.@internal.LogStream* AppendLogNumber(syncer.@internal.LogStream* f, double* value)
     {
         fix((std.eo*)((int*)(f) + 8), *value);
         return f;
     }
 
-    internal static syncer.@internal.LogStream* dsf(syncer.@internal.LogStream* f, a.jg* value)
+    internal static syncer.@internal.LogStream* AppendLogText(syncer.@internal.LogStream* f, a.jg* value)
     {
         cce((std.eo*)((int*)(f) + 8), (sbyte*)value);
         return f;
     }
 
-    internal static syncer.@internal.LogStream* dsg(syncer.@internal.LogStream* f, a.jc* value)
+    internal static syncer.@internal.LogStream* AppendLogText(syncer.@internal.LogStream* f, a.jc* value)
     {
         cce((std.eo*)((int*)(f) + 8), (sbyte*)value);
         return f;
@@ -486,7 +486,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Both words are zeroed so the object starts empty before dxh takes the channel.
     /// </summary>
-    internal static std.asg* dsr(std.asg* f, CLRLogChannel* _Px)
+    internal static std.asg* InitSharedPtrFromClrChannel(std.asg* f, CLRLogChannel* _Px)
     {
         *((int*)(f)) = 0;
         *((int*)((int*)(f) + 1)) = 0;
@@ -496,9 +496,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same empty start as dsr, before dxi takes the file channel.
+    /// Same empty start as InitSharedPtrFromClrChannel, before dxi takes the file channel.
     /// </summary>
-    internal static std.asg* dss(std.asg* f, FileLogChannel* _Px)
+    internal static std.asg* InitSharedPtrFromFileChannel(std.asg* f, FileLogChannel* _Px)
     {
         *((int*)(f)) = 0;
         *((int*)((int*)(f) + 1)) = 0;
@@ -561,9 +561,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// 20 bytes matches the element size used by dph.
+    /// 20 bytes matches the element size used by AllocateSectionNodes.
     /// </summary>
-    internal static void dtk(std.avy* _Al, std.aty* _Ptr)
+    internal static void FreeSectionNode(std.avy* _Al, std.aty* _Ptr)
     {
         delete((void*)_Ptr, 20);
     }
@@ -703,7 +703,7 @@ internal unsafe partial class Module1
 
     internal static void dun(std.awj* _Alval, std.ayk* _Ptr)
     {
-        dvh(_Ptr);
+        DestroyMapEntry(_Ptr);
     }
 
     internal static std.aym* duo(std.aym* _Val)
@@ -713,7 +713,7 @@ internal unsafe partial class Module1
 
     internal static void dup(std.awm* _Alval, std.aym* _Ptr)
     {
-        dvd(_Ptr, 0);
+        DeleteMapEntry(_Ptr, 0);
     }
 
     internal static std.ayo* duq(std.ayo* _Val)
@@ -747,9 +747,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Byte size for _Count 52-byte elements, saturated to uint.MaxValue on overflow, as in doz.
+    /// Byte size for _Count 52-byte elements, saturated to uint.MaxValue on overflow, as in AllocateAvuNodes.
     /// </summary>
-    internal static uint duz(uint _Count)
+    internal static uint AvuNodesByteSize(uint _Count)
     {
         var n = _Count * 52;
         if (_Count > 82595524 /* = 0xFFFFFFFF / 52 */)
@@ -760,9 +760,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Byte size for _Count 20-byte elements, saturated the same way as in dph.
+    /// Byte size for _Count 20-byte elements, saturated the same way as in AllocateSectionNodes.
     /// </summary>
-    internal static uint dva(uint _Count)
+    internal static uint SectionNodesByteSize(uint _Count)
     {
         var n = _Count * 20;
         if (_Count > 214748364 /* = 0xFFFFFFFF / 20 */)
@@ -778,7 +778,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void* dvc(std.ayk* f, uint _Flags)
     {
-        dvh(f);
+        DestroyMapEntry(f);
         if ((_Flags & 1) != 0)
         {
             delete((void*)f, 56);
@@ -849,7 +849,7 @@ internal unsafe partial class Module1
         dyn(_First, _Last, _Dest, (std.nb*)f);
     }
 
-    internal static std.di* dwc(std.mn* f, std.di* _First, std.di* _Last, std.di* _Dest)
+    internal static std.di* CopyConstructStringRange(std.mn* f, std.di* _First, std.di* _Last, std.di* _Dest)
     {
         return dyn(_First, _Last, _Dest, (std.nb*)f);
     }
@@ -941,7 +941,7 @@ internal unsafe partial class Module1
     /// Counts the characters up to the first zero byte and forwards that length. An empty string
     /// passes a count of 0.
     /// </summary>
-    internal static std.di* dwh(std.di* f, uint _Off, sbyte* _Ptr)
+    internal static std.di* StringInsert(std.di* f, uint _Off, sbyte* _Ptr)
     {
         var p = _Ptr;
         if (*_Ptr != 0)
@@ -952,7 +952,7 @@ internal unsafe partial class Module1
             } while (*p != 0);
         }
         var _Count = (uint)(p - _Ptr);
-        return dwh(f, _Off, _Ptr, _Count);
+        return StringInsert(f, _Off, _Ptr, _Count);
     }
 
     /// <summary>
@@ -996,7 +996,7 @@ internal unsafe partial class Module1
     /// pointer to the first digit. The caller must leave enough room in front and add any
     /// terminator itself. For example, 305 writes "305" into the three bytes before _RNext.
     /// </summary>
-    internal static sbyte* dwn(sbyte* _RNext, uint _UVal)
+    internal static sbyte* WriteUnsignedDigits(sbyte* _RNext, uint _UVal)
     {
         var _UValue = _UVal;
         // do/while rather than while, so that 0 still yields the single digit "0".
@@ -1031,7 +1031,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same clear-then-merge with a self-assignment guard as drj.
+    /// Same clear-then-merge with a self-assignment guard as CopyAssignSessionField.
     /// </summary>
     internal static void dwq(google.protobuf.@internal.RepeatedPtrFieldBase* f, google.protobuf.@internal.RepeatedPtrFieldBase* other)
     {
@@ -1078,7 +1078,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool drh(std.di* _Left, sbyte* _Right)
+    internal static bool StringEquals(std.di* _Left, sbyte* _Right)
     {
         return dwg(_Left, _Right);
     }
@@ -1134,7 +1134,7 @@ internal unsafe partial class Module1
     /// eat allocates a node for _Val. The value inside that node starts at int slot 4, and eau then
     /// links the node in at _Where and writes the resulting position to n.
     /// </summary>
-    internal static std.arb* dxn(std.asn* f, std.arb* n, std.arb _Where, proto.section.Section_Type* _Val)
+    internal static std.arb* EmplaceHintSectionType(std.asn* f, std.arb* n, std.arb _Where, proto.section.Section_Type* _Val)
     {
         var vp1 = eat((std.aua*)f, _Val);
         eau(f, n, _Where, (proto.section.Section_Type*)((int*)(vp1) + 4), vp1);
@@ -1264,7 +1264,7 @@ internal unsafe partial class Module1
     /// without touching either pointer.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dyp(sbyte* _Left, uint _Left_size, sbyte* _Right, uint _Right_size)
+    internal static bool CharRangesEqual(sbyte* _Left, uint _Left_size, sbyte* _Right, uint _Right_size)
     {
         if (_Left_size != _Right_size)
         {
@@ -1305,37 +1305,37 @@ internal unsafe partial class Module1
     /// <summary>
     /// Clears only the word at int slot 9; all other fields are left as they are.
     /// </summary>
-    internal static std.atp* dza(std.atp* f)
+    internal static std.atp* InitElementIterator(std.atp* f)
     {
         *((int*)((int*)(f) + 9)) = 0;
         return f;
     }
 
-    internal static std.atq* dzb(std.atq* f)
+    internal static std.atq* InitElementIterator(std.atq* f)
     {
         *((int*)((int*)(f) + 9)) = 0;
         return f;
     }
 
-    internal static std.atr* dzc(std.atr* f)
+    internal static std.atr* InitElementIterator(std.atr* f)
     {
         *((int*)((int*)(f) + 9)) = 0;
         return f;
     }
 
-    internal static std.avt* dzd(std.avt* f)
+    internal static std.avt* InitAvtTree(std.avt* f)
     {
         *((int*)(f)) = 0;
         *((int*)((int*)(f) + 1)) = 0;
         return f;
     }
 
-    internal static std.awy* dze(std.awy* f)
+    internal static std.awy* InitAwyAllocator(std.awy* f)
     {
         return f;
     }
 
-    internal static std.atu* dzf(std.atu* f)
+    internal static std.atu* InitElementIterator(std.atu* f)
     {
         *((int*)((int*)(f) + 9)) = 0;
         return f;

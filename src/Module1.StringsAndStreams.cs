@@ -3,12 +3,12 @@ internal partial class Module1 {
     return _Where;
   }
 
-  internal static unsafe void byr(std.exception_ptr* self) {
+  internal static unsafe void DestroyExceptionPtr(std.exception_ptr* self) {
     __ExceptionPtrDestroy((void*)self);
   }
 
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe std.exception_ptr* bys(std.exception_ptr* self, std.exception_ptr* _Rhs) {
+  internal static unsafe std.exception_ptr* AssignExceptionPtr(std.exception_ptr* self, std.exception_ptr* _Rhs) {
     __ExceptionPtrCopy((void*)self, (void*)_Rhs);
     return self;
   }
@@ -20,7 +20,7 @@ internal partial class Module1 {
   /// <summary>
   /// Length of a zero-terminated string, not counting the terminator. An empty string returns 0.
   /// </summary>
-  internal static unsafe uint byu(sbyte* _First) {
+  internal static unsafe uint CharTraitsLength(sbyte* _First) {
     sbyte* _End;
     _End = _First;
     if (*_First != 0) {
@@ -31,38 +31,38 @@ internal partial class Module1 {
     return (uint)(_End - _First);
   }
 
-  internal static unsafe void byw(sbyte* _Left, sbyte* _Right) {
+  internal static unsafe void CharTraitsAssign(sbyte* _Left, sbyte* _Right) {
     *_Left = *_Right;
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static unsafe bool byx(sbyte* _Left, sbyte* _Right) {
+  internal static unsafe bool CharTraitsEq(sbyte* _Left, sbyte* _Right) {
     return *_Left == *_Right;
   }
 
   /// <summary>
   /// Keeps only the low byte of the int.
   /// </summary>
-  internal static unsafe sbyte byy(int* _Meta) {
+  internal static unsafe sbyte CharTraitsToCharType(int* _Meta) {
     return (sbyte)(*_Meta);
   }
 
   /// <summary>
-  /// Widens through byte, so 0xFF becomes 255 rather than -1 and never matches the -1 from bzc.
+  /// Widens through byte, so 0xFF becomes 255 rather than -1 and never matches the -1 from CharTraitsEof.
   /// </summary>
-  internal static unsafe int byz(sbyte* _Ch) {
+  internal static unsafe int CharTraitsToIntType(sbyte* _Ch) {
     return (byte)(*_Ch);
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static unsafe bool bza(int* _Left, int* _Right) {
+  internal static unsafe bool CharTraitsEqIntType(int* _Left, int* _Right) {
     return *_Left == *_Right;
   }
 
   /// <summary>
   /// Turns -1 into 0, so a real character can never be confused with -1.
   /// </summary>
-  internal static unsafe int bzb(int* _Meta) {
+  internal static unsafe int CharTraitsNotEof(int* _Meta) {
     int _Ch;
     _Ch = *(int*)_Meta;
     if (_Ch == -1) {
@@ -71,7 +71,7 @@ internal partial class Module1 {
     return _Ch;
   }
 
-  internal static int bzc() {
+  internal static int CharTraitsEof() {
     return -1;
   }
 
@@ -112,7 +112,7 @@ internal partial class Module1 {
   /// Level, file, line and function are stored at offsets 0, 4, 8 and 12, and the stream starts at
   /// 16.
   /// </summary>
-  internal static unsafe syncer.@internal.LogStream* cab(syncer.@internal.LogStream* self, LogLevel level, sbyte* @file, int line, sbyte* function) {
+  internal static unsafe syncer.@internal.LogStream* InitLogStream(syncer.@internal.LogStream* self, LogLevel level, sbyte* @file, int line, sbyte* function) {
     *(int*)self = (int)level;
     *(int*)((nint)self + 4) = (int)@file;
     *(int*)((nint)self + 8) = line;
@@ -121,7 +121,7 @@ internal partial class Module1 {
     return self;
   }
 
-  internal static unsafe void cac(std.ds* self) {
+  internal static unsafe void DestroyStringStream(std.ds* self) {
     std.ds* _Last;
 
     _Last = (std.ds*)((nint)self + 104);
@@ -130,9 +130,9 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// This is cac applied to the stream at offset 16, which puts the target at 16+104.
+  /// This is DestroyStringStream applied to the stream at offset 16, which puts the target at 16+104.
   /// </summary>
-  internal static unsafe void cad(syncer.@internal.LogStream* self) {
+  internal static unsafe void DestroyLogStream(syncer.@internal.LogStream* self) {
     std.ds* _Last;
 
     _Last = (std.ds*)((nint)self + 16 + 104);
@@ -145,7 +145,7 @@ internal partial class Module1 {
   /// It also needs one of three things: _Meta is -1, _Meta equals the previous byte, or bit 2 of
   /// the word at offset 60 is clear. Any other case returns -1.
   /// </summary>
-  internal static unsafe int cal(std.el* self, int _Meta) {
+  internal static unsafe int StringBufferPbackfail(std.el* self, int _Meta) {
     sbyte* _Pnext;
 
     _Pnext = fhj((std.eq*)self);
@@ -153,7 +153,7 @@ internal partial class Module1 {
       if (-1 == _Meta || (sbyte)_Meta == *(_Pnext - 1) || (*(int*)((nint)self + 60) & 2) == 0) {
         // The position is moved back one before the overwrite, so the write lands on the previous
         // byte. A -1 is never written into the buffer.
-        fhg((std.eq*)self, -1);
+        StreamBufferGbump((std.eq*)self, -1);
         if (-1 != _Meta) {
           *(sbyte*)fhj((std.eq*)self) = (sbyte)_Meta;
         }
@@ -232,7 +232,7 @@ internal partial class Module1 {
   /// <summary>
   /// Returns the larger value, compared as unsigned, and gives _Left on a tie.
   /// </summary>
-  internal static unsafe uint* cbd(uint* _Left, uint* _Right) {
+  internal static unsafe uint* MaxUInt(uint* _Left, uint* _Right) {
     if (*_Left >= *_Right) {
       return _Left;
     }
@@ -277,7 +277,7 @@ internal partial class Module1 {
   /// Maps mode bits to a different bit set. Bit 1 clear adds 4, bit 2 clear adds 2, bit 8 stays 8
   /// and bit 4 becomes 16. Example: 1 gives 2, 2 gives 4, 3 gives 0, and 12 gives 6|8|16 = 30.
   /// </summary>
-  internal static int cbo(int _Mode) {
+  internal static int OpenModeToStringBufferMode(int _Mode) {
     int _Ch;
 
     _Ch = 0;
@@ -298,7 +298,7 @@ internal partial class Module1 {
     return self;
   }
 
-  internal static unsafe syncer.@internal.LogStream* cbq(syncer.@internal.LogStream* self, a.bu* value) {
+  internal static unsafe syncer.@internal.LogStream* AppendLogText(syncer.@internal.LogStream* self, a.bu* value) {
     cce((std.eo*)((nint)self + 32), (sbyte*)value);
     return self;
   }
@@ -306,7 +306,7 @@ internal partial class Module1 {
   /// <summary>
   /// Returns the smaller value, compared as unsigned, and gives _Left on a tie.
   /// </summary>
-  internal static unsafe uint* cbr(uint* _Left, uint* _Right) {
+  internal static unsafe uint* MinUInt(uint* _Left, uint* _Right) {
     if (*_Right >= *_Left) {
       return _Left;
     }
@@ -339,7 +339,7 @@ internal partial class Module1 {
     *(int*)_Ptr = *(int*)_Val;
   }
 
-  internal static unsafe void* cbz(uint _Bytes) {
+  internal static unsafe void* AllocateBlock(uint _Bytes) {
     if (_Bytes >= 4096u) {
       return cci(_Bytes);
     }
@@ -389,7 +389,7 @@ internal partial class Module1 {
     return *(byte*)((nint)self + 4) != 0;
   }
 
-  internal static unsafe sbyte* ccp(sbyte* _First1, sbyte* _First2, uint _Count) {
+  internal static unsafe sbyte* CharTraitsMove(sbyte* _First1, sbyte* _First2, uint _Count) {
     return (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
   }
 
@@ -401,14 +401,14 @@ internal partial class Module1 {
   /// <summary>
   /// Only negative HRESULTs throw; zero and positive codes pass through.
   /// </summary>
-  internal static void ccr(int hr) {
+  internal static void CheckHResult(int hr) {
     if (hr < 0) {
       _com_issue_error(hr);
     }
   }
 
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe _variant_t* ccv(_variant_t* self, _variant_t* varSrc) {
+  internal static unsafe _variant_t* CopyConstructVariant(_variant_t* self, _variant_t* varSrc) {
     int hr;
     // VariantCopy frees the destination first, so the destination must hold a valid empty variant
     // before the copy.
@@ -425,7 +425,7 @@ internal partial class Module1 {
   /// allocated, so the shared default is never written to. Once the field has its own string, that
   /// string is assigned in place. If allocation returns null, null is stored.
   /// </summary>
-  internal static unsafe void ccz(google.protobuf.@internal.ArenaStringPtr* self, std.di* default_value, std.di* value) {
+  internal static unsafe void SetArenaString(google.protobuf.@internal.ArenaStringPtr* self, std.di* default_value, std.di* value) {
     std.di* _Ch;
     uint _St;
 
@@ -443,7 +443,7 @@ internal partial class Module1 {
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static unsafe bool cda(google.protobuf.@internal.ArenaStringPtr* self, std.di* default_value) {
+  internal static unsafe bool ArenaStringIsDefault(google.protobuf.@internal.ArenaStringPtr* self, std.di* default_value) {
     return *(int*)self == (int)default_value;
   }
 
@@ -451,17 +451,17 @@ internal partial class Module1 {
   /// Each setter raises its own bit in the word at offset 8 and stores the value. Other bits are
   /// left as they are: 64 for +40, 128 for +44, 512 for +52.
   /// </summary>
-  internal static unsafe void cdc(proto.api.DeviceVersion* self, proto.http.Device_Type value) {
+  internal static unsafe void SetDeviceVersionType(proto.api.DeviceVersion* self, proto.http.Device_Type value) {
     *(int*)((nint)self + 8) = *(int*)((nint)self + 8) | 64;
     *(int*)((nint)self + 40) = (int)value;
   }
 
-  internal static unsafe void cdg(proto.api.DeviceVersion* self, int value) {
+  internal static unsafe void SetDeviceVersionMajor(proto.api.DeviceVersion* self, int value) {
     *(int*)((nint)self + 8) = *(int*)((nint)self + 8) | 128;
     *(int*)((nint)self + 44) = value;
   }
 
-  internal static unsafe void cdi(proto.api.DeviceVersion* self, int value) {
+  internal static unsafe void SetDeviceVersionBuild(proto.api.DeviceVersion* self, int value) {
     *(int*)((nint)self + 8) = *(int*)((nint)self + 8) | 512;
     *(int*)((nint)self + 52) = value;
   }
@@ -493,11 +493,11 @@ internal partial class Module1 {
     return (std.di*)self;
   }
 
-  internal static unsafe uint cdq(std.di* self) {
+  internal static unsafe uint StringSize(std.di* self) {
     return (uint)*(int*)((nint)self + 16);
   }
 
-  internal static unsafe sbyte* cdr(std.di* self) {
+  internal static unsafe sbyte* StringData(std.di* self) {
     sbyte* __retval;
 
     __retval = (sbyte*)self;
@@ -507,19 +507,19 @@ internal partial class Module1 {
     return __retval;
   }
 
-  internal static unsafe void cdu(std.ms* self) {
+  internal static unsafe void DestroyFunction(std.ms* self) {
     cem((std.mv*)self);
   }
 
-  internal static unsafe void cdv(std.mt* self) {
+  internal static unsafe void DestroyFunction(std.mt* self) {
     cem((std.mv*)self);
   }
 
-  internal static unsafe void cdw(std.mu* self) {
+  internal static unsafe void DestroyFunction(std.mu* self) {
     cem((std.mv*)self);
   }
 
-  internal static unsafe void cdx(std.mv* self) {
+  internal static unsafe void DestroyFunction(std.mv* self) {
     cem(self);
   }
 
@@ -534,7 +534,7 @@ internal partial class Module1 {
   /// <summary>
   /// An offset equal to the size is allowed; only a larger one reaches cen.
   /// </summary>
-  internal static unsafe void ceb(std.fd* self, uint _Off) {
+  internal static unsafe void CheckStringOffset(std.fd* self, uint _Off) {
     if ((uint)*(int*)((nint)self + 16) < _Off) {
       cen();
     }
@@ -557,7 +557,7 @@ internal partial class Module1 {
   /// Resets to empty inline storage. Size is 0, capacity is 15 (just under the 16 heap threshold)
   /// and there is a terminator at offset 0.
   /// </summary>
-  internal static unsafe void cee(std.di* self) {
+  internal static unsafe void InitEmptyString(std.di* self) {
     *(int*)((nint)self + 16) = 0;
     *(int*)((nint)self + 20) = 15;
     *(sbyte*)self = 0;
@@ -571,22 +571,22 @@ internal partial class Module1 {
     return (std.mu*)self;
   }
 
-  internal static unsafe void ceo(std.mv* self, std.nh* _Ptr) {
+  internal static unsafe void FunctionSetImpl(std.mv* self, std.nh* _Ptr) {
     *(int*)((nint)self + 36) = (int)_Ptr;
   }
 
-  internal static unsafe std.nh* cep(std.mv* self) {
+  internal static unsafe std.nh* FunctionGetImpl(std.mv* self) {
     return (std.nh*)*(int*)((nint)self + 36);
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static unsafe bool ceq(std.mv* self) {
+  internal static unsafe bool FunctionIsLocal(std.mv* self) {
     // True when the stored pointer at +36 points back at this object.
     return *(int*)((nint)self + 36) == (int)self;
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static unsafe bool cer(std.mv* self) {
+  internal static unsafe bool FunctionIsEmpty(std.mv* self) {
     return *(int*)((nint)self + 36) == 0;
   }
 
@@ -598,12 +598,12 @@ internal partial class Module1 {
     return _Arg;
   }
 
-  internal static unsafe syncer.@internal.LogStream* ceu(syncer.@internal.LogStream* self, a.bt* value) {
+  internal static unsafe syncer.@internal.LogStream* AppendLogText(syncer.@internal.LogStream* self, a.bt* value) {
     cce((std.eo*)((nint)self + 32), (sbyte*)value);
     return self;
   }
 
-  internal static unsafe syncer.@internal.LogStream* cev(syncer.@internal.LogStream* self, a.bo* value) {
+  internal static unsafe syncer.@internal.LogStream* AppendLogText(syncer.@internal.LogStream* self, a.bo* value) {
     cce((std.eo*)((nint)self + 32), (sbyte*)value);
     return self;
   }
@@ -718,7 +718,7 @@ internal partial class Module1 {
   /// Compares bytes as unsigned and returns -1, 0 or 1. A count of 0 returns 0. The first pointer
   /// is reached through its fixed distance from the second, so only one cursor moves.
   /// </summary>
-  internal static unsafe int cgp(sbyte* _First1, sbyte* _First2, uint _Count) {
+  internal static unsafe int CharTraitsCompare(sbyte* _First1, sbyte* _First2, uint _Count) {
     byte _Right;
     byte _Left;
     sbyte* res;
@@ -756,7 +756,7 @@ internal partial class Module1 {
   /// <summary>
   /// Returns the first of _Count bytes equal to *_Ch, or null if there is none or _Count is 0.
   /// </summary>
-  internal static unsafe sbyte* cgq(sbyte* _First, uint _Count, sbyte* _Ch) {
+  internal static unsafe sbyte* CharTraitsFind(sbyte* _First, uint _Count, sbyte* _Ch) {
     sbyte* _Ptr;
     uint _Left;
     sbyte _Val;
@@ -808,7 +808,7 @@ internal partial class Module1 {
   /// Bit 8 is marked even before the object exists. The DeviceVersion is created only on the first
   /// call, and later calls return the same pointer.
   /// </summary>
-  internal static unsafe proto.api.DeviceVersion* chc(proto.api.ObjectRequest* self) {
+  internal static unsafe proto.api.DeviceVersion* MutableDeviceVersion(proto.api.ObjectRequest* self) {
     *(int*)((nint)self + 8) = *(int*)((nint)self + 8) | 8;
     if (*(int*)((nint)self + 76) == 0) {
       *(int*)((nint)self + 76) = (int)fja(null);
@@ -820,41 +820,41 @@ internal partial class Module1 {
     abort();
   }
 
-  internal static unsafe syncer.Mutex* chj(syncer.Mutex* self) {
-    // Spins up to 1024 times before blocking. This must run before chl, chm or cho use the same
+  internal static unsafe syncer.Mutex* InitMutex(syncer.Mutex* self) {
+    // Spins up to 1024 times before blocking. This must run before LockMutex, UnlockMutex or InitScopedLock use the same
     // mutex.
     InitializeCriticalSectionAndSpinCount((_RTL_CRITICAL_SECTION*)self, 1024u);
     return self;
   }
 
-  internal static unsafe void chk(syncer.Mutex* self) {
+  internal static unsafe void DestroyMutex(syncer.Mutex* self) {
     DeleteCriticalSection((_RTL_CRITICAL_SECTION*)self);
   }
 
-  internal static unsafe void chl(syncer.Mutex* self) {
+  internal static unsafe void LockMutex(syncer.Mutex* self) {
     EnterCriticalSection((_RTL_CRITICAL_SECTION*)self);
   }
 
-  internal static unsafe void chm(syncer.Mutex* self) {
+  internal static unsafe void UnlockMutex(syncer.Mutex* self) {
     LeaveCriticalSection((_RTL_CRITICAL_SECTION*)self);
   }
 
   /// <summary>
-  /// The mutex pointer is saved before entering, so chp leaves exactly the section this call
-  /// entered. Every cho must be matched by one chp.
+  /// The mutex pointer is saved before entering, so DestroyScopedLock leaves exactly the section this call
+  /// entered. Every InitScopedLock must be matched by one DestroyScopedLock.
   /// </summary>
-  internal static unsafe syncer.Lock* cho(syncer.Lock* self, syncer.Mutex* mutex) {
+  internal static unsafe syncer.Lock* InitScopedLock(syncer.Lock* self, syncer.Mutex* mutex) {
     *(int*)self = (int)mutex;
     EnterCriticalSection((_RTL_CRITICAL_SECTION*)mutex);
     return self;
   }
 
-  internal static unsafe void chp(syncer.Lock* self) {
+  internal static unsafe void DestroyScopedLock(syncer.Lock* self) {
     LeaveCriticalSection((_RTL_CRITICAL_SECTION*)*(int*)self);
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static unsafe bool chq(sbyte* _Byte, _iobuf* _File) {
+  internal static unsafe bool FileGetChar(sbyte* _Byte, _iobuf* _File) {
     int _Char;
 
     // On -1 the output byte is left unchanged and false is returned.
@@ -867,12 +867,12 @@ internal partial class Module1 {
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static unsafe bool chr(sbyte _Byte, _iobuf* _File) {
+  internal static unsafe bool FilePutChar(sbyte _Byte, _iobuf* _File) {
     return (byte)((fputc(_Byte, _File) == -1) ? 0 : 1) != 0;
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static unsafe bool chs(sbyte* _Byte, _iobuf* _File) {
+  internal static unsafe bool FileUngetChar(sbyte* _Byte, _iobuf* _File) {
     return (byte)((ungetc((byte)*_Byte, _File) == -1) ? 0 : 1) != 0;
   }
 
@@ -880,14 +880,14 @@ internal partial class Module1 {
   /// Builds a new 260-byte copy from this object's fields. If the constructor throws, the block is
   /// freed with the same size and the exception is rethrown. A null allocation returns null.
   /// </summary>
-  internal static unsafe syncer.API* cia(syncer.WindowsAPI* self) {
+  internal static unsafe syncer.API* CloneWindowsApi(syncer.WindowsAPI* self) {
     uint size;
     syncer.WindowsAPI* ptr;
 
     ptr = (syncer.WindowsAPI*)@new(260u);
     try {
       if (ptr != null) {
-        return (syncer.API*)chw(ptr, *(int*)((nint)self + 4), (std.di*)((nint)self + 8), (std.di*)((nint)self + 32), (std.di*)((nint)self + 56), (std.di*)((nint)self + 212), (std.di*)((nint)self + 236));
+        return (syncer.API*)InitWindowsApi(ptr, *(int*)((nint)self + 4), (std.di*)((nint)self + 8), (std.di*)((nint)self + 32), (std.di*)((nint)self + 56), (std.di*)((nint)self + 212), (std.di*)((nint)self + 236));
       }
       return null;
     }
@@ -898,16 +898,16 @@ internal partial class Module1 {
     }
   }
 
-  internal static unsafe void cid(syncer.WindowsAPI* self, proto.api.DeviceVersion* version) {
+  internal static unsafe void FillDeviceVersion(syncer.WindowsAPI* self, proto.api.DeviceVersion* version) {
     DeviceVersion.Instance().GetDeviceVersion(version);
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static unsafe bool cie(syncer.WindowsAPI* self, std.di* endpoint, std.di* payload, google.protobuf.Message* response, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool flag, int* status) {
+  internal static unsafe bool SendRequest(syncer.WindowsAPI* self, std.di* endpoint, std.di* payload, google.protobuf.Message* response, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool flag, int* status) {
     return com(self, endpoint, payload, response, flag, status);
   }
 
-  internal static unsafe void cih(std.aov* self) {
+  internal static unsafe void DestroyFileStream(std.aov* self) {
     std.aov* _Last;
 
     _Last = (std.aov*)((nint)self + 104);
@@ -937,7 +937,7 @@ internal partial class Module1 {
     return self;
   }
 
-  internal static unsafe void ciq(std.aox* self) {
+  internal static unsafe void DestroyWcharVector(std.aox* self) {
     cku(self);
   }
 
@@ -962,7 +962,7 @@ internal partial class Module1 {
     return _Result;
   }
 
-  internal static unsafe std.aou* cja(std.aou* self) {
+  internal static unsafe std.aou* InitRequestSet(std.aou* self) {
     *(int*)self = 0;
     *(int*)((nint)self + 4) = 0;
     *(int*)self = (int)coc((std.apj*)self);
@@ -974,7 +974,7 @@ internal partial class Module1 {
     return (byte)((*(int*)self == 0) ? 0 : 1) != 0;
   }
 
-  internal static unsafe void cjd(std.aot* self) {
+  internal static unsafe void DestroySharedRequest(std.aot* self) {
     uint count;
 
     count = (uint)*(int*)((nint)self + 4);
@@ -986,7 +986,7 @@ internal partial class Module1 {
   /// <summary>
   /// The source is zeroed after the copy, so only one object holds the pointer and count.
   /// </summary>
-  internal static unsafe std.aot* fpc(std.aot* self, std.aot* _Right) {
+  internal static unsafe std.aot* MoveSharedRequest(std.aot* self, std.aot* _Right) {
     *(int*)self = *(int*)_Right;
     *(int*)((nint)self + 4) = *(int*)((nint)_Right + 4);
     *(int*)_Right = 0;
@@ -1025,7 +1025,7 @@ internal partial class Module1 {
   /// Counts the search string up to its terminator, then searches from _Off using the current size
   /// at +16.
   /// </summary>
-  internal static unsafe uint cjk(std.di* self, sbyte* _Ptr, uint _Off) {
+  internal static unsafe uint StringFind(std.di* self, sbyte* _Ptr, uint _Off) {
     sbyte* _End;
     sbyte* res0;
     int _Count;
@@ -1069,7 +1069,7 @@ internal partial class Module1 {
     return _Result;
   }
 
-  internal static unsafe std.di* ceg(std.di* self, sbyte* _Ptr) {
+  internal static unsafe std.di* StringAssign(std.di* self, sbyte* _Ptr) {
     sbyte* _End;
     int _Count;
 
@@ -1080,10 +1080,10 @@ internal partial class Module1 {
       } while (*_End != 0);
     }
     _Count = (int)(_End - _Ptr);
-    return ceg(self, _Ptr, (uint)_Count);
+    return StringAssign(self, _Ptr, (uint)_Count);
   }
 
-  internal static unsafe std.di* cjp(std.di* self, sbyte* _Ptr) {
+  internal static unsafe std.di* StringAppend(std.di* self, sbyte* _Ptr) {
     sbyte* _End;
     int _Count;
 
@@ -1094,17 +1094,17 @@ internal partial class Module1 {
       } while (*_End != 0);
     }
     _Count = (int)(_End - _Ptr);
-    return cjp(self, _Ptr, (uint)_Count);
+    return StringAppend(self, _Ptr, (uint)_Count);
   }
 
-  internal static unsafe std.di* cjp(std.di* self, std.di* _Right) {
+  internal static unsafe std.di* StringAppend(std.di* self, std.di* _Right) {
     sbyte* res0;
 
     res0 = (sbyte*)_Right;
     if ((uint)*(int*)((nint)_Right + 20) >= 16u) {
       res0 = *(sbyte**)_Right;
     }
-    return cjp(self, res0, (uint)*(int*)((nint)_Right + 16));
+    return StringAppend(self, res0, (uint)*(int*)((nint)_Right + 16));
   }
 
   internal static unsafe std.fl* cjq(std.fl* self) {
@@ -1115,7 +1115,7 @@ internal partial class Module1 {
   /// When fif reports true, 0 is stored at +56 and fit is not called. Otherwise the facet is kept
   /// at +56 and fit runs.
   /// </summary>
-  internal static unsafe void cju(std.apa* self, std.locale* _Loc) {
+  internal static unsafe void InitFileBufferCodecvt(std.apa* self, std.locale* _Loc) {
     std.eb* _Cvt;
 
     _Cvt = cpi(_Loc);

@@ -10,7 +10,7 @@ internal unsafe partial class Module1 {
     /// <summary>
     /// +8 holds the server's base URL.
     /// </summary>
-    internal static syncer.WindowsAPI* chw(syncer.WindowsAPI* f, int _Arg1, std.di* _Arg2, std.di* _Arg3, std.di* _Arg4, std.di* _Arg5, std.di* _Arg6) {
+    internal static syncer.WindowsAPI* InitWindowsApi(syncer.WindowsAPI* f, int _Arg1, std.di* _Arg2, std.di* _Arg3, std.di* _Arg4, std.di* _Arg5, std.di* _Arg6) {
         new Span<byte>(f, 260).Clear();
         *(int*)((byte*)f + 4) = _Arg1;
         foq((std.di*)((byte*)f + 8), _Arg2);
@@ -26,10 +26,10 @@ internal unsafe partial class Module1 {
     /// came. On 2xx the body replaces the response's unknown fields and the call returns true.
     /// </summary>
     internal static bool com(syncer.WindowsAPI* f, std.di* endpoint, std.di* payload, google.protobuf.Message* response, bool post, int* status) {
-        string url = new string(cdr((std.di*)((byte*)f + 8)), 0, (int)cdq((std.di*)((byte*)f + 8))) + new string(cdr(endpoint), 0, (int)cdq(endpoint));
+        string url = new string(StringData((std.di*)((byte*)f + 8)), 0, (int)StringSize((std.di*)((byte*)f + 8))) + new string(StringData(endpoint), 0, (int)StringSize(endpoint));
         var request = new HttpRequestMessage(post ? HttpMethod.Post : HttpMethod.Get, url);
         if (post) {
-            request.Content = new ByteArrayContent(new ReadOnlySpan<byte>(cdr(payload), (int)cdq(payload)).ToArray());
+            request.Content = new ByteArrayContent(new ReadOnlySpan<byte>(StringData(payload), (int)StringSize(payload)).ToArray());
         }
         byte[] body;
         try {
@@ -47,7 +47,7 @@ internal unsafe partial class Module1 {
         std.di* unknown = MutableUnknownFields(response);
         dfu(unknown, 0u);
         fixed (byte* bytes = body) {
-            cjp(unknown, (sbyte*)bytes, (uint)body.Length);
+            StringAppend(unknown, (sbyte*)bytes, (uint)body.Length);
         }
         return true;
     }
@@ -72,8 +72,8 @@ internal unsafe class DeviceVersion {
 
     internal void GetDeviceVersion(proto.api.DeviceVersion* version) {
         Version os = Environment.OSVersion.Version;
-        Module1.cdc(version, proto.http.Device_Type.Windows);
-        Module1.cdg(version, os.Major);
-        Module1.cdi(version, os.Build);
+        Module1.SetDeviceVersionType(version, proto.http.Device_Type.Windows);
+        Module1.SetDeviceVersionMajor(version, os.Major);
+        Module1.SetDeviceVersionBuild(version, os.Build);
     }
 }

@@ -89,7 +89,7 @@ internal unsafe partial class Module1 {
     }
 
     /// <summary>
-    /// Returns a block from cbh or cbz: one of 4096 bytes or more came from cci, which keeps the
+    /// Returns a block from cbh or AllocateBlock: one of 4096 bytes or more came from cci, which keeps the
     /// real block's address in the word before it.
     /// </summary>
     internal static void FreeBlock(void* block, uint size) {
@@ -100,11 +100,11 @@ internal unsafe partial class Module1 {
         }
     }
 
-    internal static void fhx(sbyte* block) {
+    internal static void DeleteArray(sbyte* block) {
         delete(block, 0u);
     }
 
-    internal static void* fjq(uint size) {
+    internal static void* NewArray(uint size) {
         return @new(size);
     }
 

@@ -100,17 +100,17 @@ internal unsafe partial class Module1 {
     internal static std.apg* cur(std.apj* f, std.aot* _Val) {
         byte* n = (byte*)@new(24);
         LinkToHead(n, f);
-        fpc((std.aot*)(n + 16), _Val);
+        MoveSharedRequest((std.aot*)(n + 16), _Val);
         return (std.apg*)n;
     }
 
     internal static void cpn(std.aps* f, std.apg* _Pnode) {
-        cjd((std.aot*)((byte*)_Pnode + 16));
+        DestroySharedRequest((std.aot*)((byte*)_Pnode + 16));
         delete(_Pnode, 24);
     }
 
     internal static std.aty* eat(std.aua* f, proto.section.Section_Type* _Val) {
-        byte* n = (byte*)dph((std.avy*)f, 1);
+        byte* n = (byte*)AllocateSectionNodes((std.avy*)f, 1);
         LinkToHead(n, f);
         *(int*)(n + 16) = *(int*)_Val;
         return (std.aty*)n;
@@ -129,7 +129,7 @@ internal unsafe partial class Module1 {
         while (*(n + 13) == 0) {
             int k = *(int*)(n + 16);
             if (key == k) {
-                dtk((std.avy*)f, _Newnode);
+                FreeSectionNode((std.avy*)f, _Newnode);
                 *(int*)_Result = (int)n;
                 return _Result;
             }

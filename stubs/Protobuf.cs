@@ -48,7 +48,7 @@ internal unsafe partial class Module1 {
             *(int*)(e + 8) |= *(int*)(s + 8);
             std.di* unknown = (std.di*)*(int*)(s + 4);
             if (unknown != null) {
-                cjp(MutableUnknownFields(e), unknown);
+                StringAppend(MutableUnknownFields(e), unknown);
             }
         }
         *(int*)((byte*)f + 4) = size + n;
@@ -72,7 +72,7 @@ internal unsafe partial class Module1 {
         int size = *(int*)((byte*)f + 4);
         if (size >= *rep) {
             std.di* s = (std.di*)@new(24u);
-            cee(s);
+            InitEmptyString(s);
             *slot = (int)s;
             *rep += 1;
         }
@@ -85,7 +85,7 @@ internal unsafe partial class Module1 {
     /// </summary>
     internal static sbyte* fls(sbyte* state) {
         uint size = *(uint*)state + 5u;
-        sbyte* copy = (sbyte*)fjq(size);
+        sbyte* copy = (sbyte*)NewArray(size);
         memmove(copy, state, size);
         return copy;
     }

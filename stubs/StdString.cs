@@ -19,7 +19,7 @@ internal unsafe partial class Module1 {
             throw new ArgumentOutOfRangeException(null, "string too long");
         }
         uint capacity = *(uint*)((byte*)f + 20);
-        sbyte* data = cdr(f);
+        sbyte* data = StringData(f);
         if (size + extra <= capacity) {
             return data;
         }
@@ -30,7 +30,7 @@ internal unsafe partial class Module1 {
             grown = capacity + capacity / 2u;
         }
         sbyte* block = cbh(null, grown + 1u);
-        uint length = cdq(f);
+        uint length = StringSize(f);
         memmove(block, data, length + 1u);
         if (source != null && *source >= data && *source <= data + length) {
             *source = block + (*source - data);
@@ -51,12 +51,12 @@ internal unsafe partial class Module1 {
         if (capacity >= 16u) {
             FreeBlock(*(sbyte**)f, capacity + 1u);
         }
-        cee(f);
+        InitEmptyString(f);
     }
 
     internal static std.di* foq(std.di* f, std.di* _Right) {
-        cee(f);
-        return cjp(f, _Right);
+        InitEmptyString(f);
+        return StringAppend(f, _Right);
     }
 
     internal static std.di* foq(uint f, std.di* _Right) {
@@ -65,34 +65,34 @@ internal unsafe partial class Module1 {
 
     internal static std.di* caf(uint f, std.di* _Right) {
         memmove((void*)f, _Right, 24u);
-        cee(_Right);
+        InitEmptyString(_Right);
         return (std.di*)f;
     }
 
     internal static std.di* cdt(uint f, std.di* _Right) {
         if ((std.di*)f != _Right) {
-            ceg((std.di*)f, cdr(_Right), cdq(_Right));
+            StringAssign((std.di*)f, StringData(_Right), StringSize(_Right));
         }
         return (std.di*)f;
     }
 
-    internal static std.di* ceg(std.di* f, sbyte* _Ptr, uint _Count) {
+    internal static std.di* StringAssign(std.di* f, sbyte* _Ptr, uint _Count) {
         sbyte* data = StringReserve(f, 0u, _Count, &_Ptr);
         memmove(data, _Ptr, _Count);
         dfu(f, _Count);
         return f;
     }
 
-    internal static std.di* cjp(std.di* f, sbyte* _Ptr, uint _Count) {
-        uint size = cdq(f);
+    internal static std.di* StringAppend(std.di* f, sbyte* _Ptr, uint _Count) {
+        uint size = StringSize(f);
         sbyte* data = StringReserve(f, size, _Count, &_Ptr);
         memmove(data + size, _Ptr, _Count);
         dfu(f, size + _Count);
         return f;
     }
 
-    internal static std.di* cjp(std.di* f, uint _Count, sbyte _Ch) {
-        uint size = cdq(f);
+    internal static std.di* StringAppend(std.di* f, uint _Count, sbyte _Ch) {
+        uint size = StringSize(f);
         sbyte* data = StringReserve(f, size, _Count, null);
         new Span<sbyte>(data + size, (int)_Count).Fill(_Ch);
         dfu(f, size + _Count);
@@ -103,8 +103,8 @@ internal unsafe partial class Module1 {
     /// The tail moves up first; a source inside the string is then read from where its bytes
     /// stand: those before the insertion point in place, the others n bytes further on.
     /// </summary>
-    internal static std.di* dwh(std.di* f, uint _Off, sbyte* _Ptr, uint _Count) {
-        uint size = cdq(f);
+    internal static std.di* StringInsert(std.di* f, uint _Off, sbyte* _Ptr, uint _Count) {
+        uint size = StringSize(f);
         if (_Off > size) {
             cen();
         }
@@ -122,12 +122,12 @@ internal unsafe partial class Module1 {
     }
 
     internal static bool dwg(std.di* f, sbyte* _Right) {
-        return dyp(cdr(f), cdq(f), _Right, byu(_Right));
+        return CharRangesEqual(StringData(f), StringSize(f), _Right, CharTraitsLength(_Right));
     }
 
     internal static void dfu(std.di* f, uint _Newsize) {
         *(uint*)((byte*)f + 16) = _Newsize;
-        cdr(f)[_Newsize] = 0;
+        StringData(f)[_Newsize] = 0;
     }
 
     internal static uint cpf(sbyte* _Haystack, uint _Hay_size, uint _Start_at, sbyte* _Needle, uint _Needle_size) {
@@ -135,7 +135,7 @@ internal unsafe partial class Module1 {
             return uint.MaxValue;
         }
         for (uint at = _Start_at; at <= _Hay_size - _Needle_size; at++) {
-            if (cgp(_Haystack + at, _Needle, _Needle_size) == 0) {
+            if (CharTraitsCompare(_Haystack + at, _Needle, _Needle_size) == 0) {
                 return at;
             }
         }

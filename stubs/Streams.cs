@@ -22,12 +22,12 @@ internal unsafe partial class Module1 {
 
     /// <summary>
     /// _State is the flag of a class with a virtual base; the stand-in always builds its
-    /// basic_ios. The buffer's mode bits are cbo's.
+    /// basic_ios. The buffer's mode bits are OpenModeToStringBufferMode's.
     /// </summary>
     internal static void cah(std.ds* f, int _Mode, int _State) {
         LinkStream((byte*)f, 24u);
         *(int*)((byte*)f + 16) = (int)((byte*)f + 104);
-        *(int*)((byte*)f + 24 + 60) = cbo(_Mode);
+        *(int*)((byte*)f + 24 + 60) = OpenModeToStringBufferMode(_Mode);
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std.eo* cce(std.eo* _Ostr, sbyte* _Val) {
-        return Put(_Ostr, (byte*)_Val, byu(_Val));
+        return Put(_Ostr, (byte*)_Val, CharTraitsLength(_Val));
     }
 
     internal static std.eo* fix(std.eo* f, double _Val) {
@@ -123,7 +123,7 @@ internal unsafe partial class Module1 {
         return (sbyte*)*(int*)((byte*)f + 4);
     }
 
-    internal static void fhg(std.eq* f, int _Off) {
+    internal static void StreamBufferGbump(std.eq* f, int _Off) {
         *(int*)((byte*)f + 20) += _Off;
     }
 
@@ -215,7 +215,7 @@ internal unsafe partial class Module1 {
         while (q != end && *q != _Delim) {
             q++;
         }
-        ceg(_Str, p, (uint)(q - p));
+        StringAssign(_Str, p, (uint)(q - p));
         if (q == end) {
             *state |= p == end ? 3 : 1;
         } else {
@@ -270,7 +270,7 @@ internal unsafe partial class Module1 {
     }
 
     private static void DestroyChannel(void* rep) {
-        fhx((sbyte*)*(int*)((byte*)rep + 12));
+        DeleteArray((sbyte*)*(int*)((byte*)rep + 12));
     }
 
     private static void DeleteChannelBlock(void* rep) {

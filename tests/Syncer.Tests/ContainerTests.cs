@@ -44,9 +44,9 @@ public unsafe class ContainerTests {
     [Fact]
     public void IteratorYieldsEachElementThenEmpties() {
         var it = Native.Zeroed<std.atp>(48);
-        Module1.dza(it);
+        Module1.InitElementIterator(it);
         int* c = Callable();
-        Module1.ceo((std.mv*)it, (std.nh*)c);
+        Module1.FunctionSetImpl((std.mv*)it, (std.nh*)c);
         calls = 0;
         *(int*)((byte*)it + 44) = -1;
         foreach (int e in elems) {
@@ -54,25 +54,25 @@ public unsafe class ContainerTests {
             Assert.Equal(e, *(int*)Module1.ResponseSlotPointer((std.atc*)it));
             Assert.True(Module1.ResponseIteratorCurrent((std.ash*)it) == (void*)e);
         }
-        Module1.cdx((std.mv*)it);
+        Module1.DestroyFunction((std.mv*)it);
         Assert.Equal(1, dealloc);
-        Assert.True(Module1.cer((std.mv*)it));
+        Assert.True(Module1.FunctionIsEmpty((std.mv*)it));
     }
 
     [Fact]
     public void EmptyFunctionThrowsAndLocalCallableIsNotFreed() {
-        var it = Module1.dzb(Native.Zeroed<std.atq>(48));
+        var it = Module1.InitElementIterator(Native.Zeroed<std.atq>(48));
         var ex = Assert.Throws<System.InvalidOperationException>(() => Module1.IncrementAtq(it));
         Assert.Equal("bad function call", ex.Message);
         dealloc = 0;
-        Module1.cdu((std.ms*)it);
+        Module1.DestroyFunction((std.ms*)it);
         var f = (std.mv*)Native.Zeroed<byte>(48);
         *(int*)f = *Callable();
-        Module1.ceo(f, (std.nh*)f);
-        Assert.True(Module1.ceq(f));
-        Module1.cdw((std.mu*)f);
+        Module1.FunctionSetImpl(f, (std.nh*)f);
+        Assert.True(Module1.FunctionIsLocal(f));
+        Module1.DestroyFunction((std.mu*)f);
         Assert.Equal(2, dealloc);
-        Assert.True(Module1.cer(f));
+        Assert.True(Module1.FunctionIsEmpty(f));
     }
 
     [Fact]
@@ -89,7 +89,7 @@ public unsafe class ContainerTests {
         var nodes = new Dictionary<int, int>();
         for (var key = (proto.section.Section_Type*)r[0]; key != (proto.section.Section_Type*)r[1]; key++) {
             int k = (int)*key;
-            Module1.dxn((std.asn*)set, res, default, key);
+            Module1.EmplaceHintSectionType((std.asn*)set, res, default, key);
             Assert.Equal(k, *(int*)(*(int*)res + 16));
             if (nodes.ContainsKey(k)) Assert.Equal(nodes[k], *(int*)res);
             nodes[k] = *(int*)res;
@@ -115,24 +115,24 @@ public unsafe class ContainerTests {
         *(int*)r = (int)a;
         *(int*)(r + 8) = (int)b;
         foreach (byte* n in new[] { r, a, b }) {
-            Module1.cee((std.di*)(n + 16));
-            Module1.ceg((std.di*)(n + 16), Native.Text("a key longer than sixteen"));
+            Module1.InitEmptyString((std.di*)(n + 16));
+            Module1.StringAssign((std.di*)(n + 16), Native.Text("a key longer than sixteen"));
         }
         int before = Module1.HeapBlocksInUse;
-        if (size == 72) Module1.dob(null, (std.avc*)r);
-        else Module1.doh(null, (std.avf*)r);
+        if (size == 72) Module1.EraseSubtree(null, (std.avc*)r);
+        else Module1.EraseSubtree(null, (std.avf*)r);
         Assert.Equal(before - 6, Module1.HeapBlocksInUse);
         var e = Native.Zeroed<std.aym>(32);
-        Module1.ceg((std.di*)e, Native.Text("another key longer than sixteen"));
+        Module1.StringAssign((std.di*)e, Native.Text("another key longer than sixteen"));
         before = Module1.HeapBlocksInUse;
-        Module1.dvd(e, 1);
+        Module1.DeleteMapEntry(e, 1);
         Assert.Equal(before - 2, Module1.HeapBlocksInUse);
     }
 
     [Fact]
     public void RequestNodesProxiesAndCharVector() {
         int before = Module1.HeapBlocksInUse;
-        var set = Module1.cja(Native.Zeroed<std.aou>(8));
+        var set = Module1.InitRequestSet(Native.Zeroed<std.aou>(8));
         byte* h = (byte*)*(int*)set;
         Assert.Equal((int)h, *(int*)(h + 4));
         Assert.Equal(1, h[13]);
@@ -147,10 +147,10 @@ public unsafe class ContainerTests {
         var p = Module1.InitAqtProxy(Native.Zeroed<std.aqt>(8));
         Assert.Equal(*(int*)p, *(int*)(*(int*)p + 8));
         int* v = Native.Zeroed<int>(12);
-        v[0] = (int)Module1.cbz(5000);
+        v[0] = (int)Module1.AllocateBlock(5000);
         v[1] = v[0] + 10;
         v[2] = v[0] + 5000;
-        Module1.ciq((std.aox*)v);
+        Module1.DestroyWcharVector((std.aox*)v);
         Assert.Equal(0, v[0] | v[1] | v[2]);
         Assert.Equal(before + 6, Module1.HeapBlocksInUse);
     }

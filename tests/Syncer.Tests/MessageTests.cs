@@ -59,9 +59,9 @@ public unsafe class MessageTests {
         Assert.Equal(-1, At(js, 212));
         Assert.Equal(16384 | 32, At(js, 12));
         var req = Native.Zeroed<proto.api.ObjectRequest>(80);
-        var dv = M.chc(req);
-        M.cdg(dv, 7);
-        Assert.True(dv == M.chc(req));
+        var dv = M.MutableDeviceVersion(req);
+        M.SetDeviceVersionMajor(dv, 7);
+        Assert.True(dv == M.MutableDeviceVersion(req));
         Assert.Equal(7, At(dv, 44));
     }
 
@@ -72,7 +72,7 @@ public unsafe class MessageTests {
         *(int*)((byte*)js + 192) = (int)t;
         *(int*)((byte*)js + 196) = -1;
         *(int*)((byte*)js + 12) = 1024 | 32;
-        Assert.True(M.drt(null, M.ReleaseTransientSections(js), null) == t);
+        Assert.True(M.GetOwnedTransientSections(null, M.ReleaseTransientSections(js), null) == t);
         Assert.Equal(32, At(js, 12));
         Assert.Equal(-1, At(js, 196));
         Assert.True(M.ReleaseTransientSections(js) == null);
@@ -100,30 +100,30 @@ public unsafe class MessageTests {
         var d = Native.String("");
         var field = Native.Zeroed<google.protobuf.@internal.ArenaStringPtr>(4);
         *(int*)field = (int)d;
-        M.ccz(field, d, Native.String("a first value, long enough"));
+        M.SetArenaString(field, d, Native.String("a first value, long enough"));
         var s = (std.di*)At(field, 0);
-        Assert.False(M.cda(field, d));
-        M.ccz(field, d, Native.String("second"));
+        Assert.False(M.ArenaStringIsDefault(field, d));
+        M.SetArenaString(field, d, Native.String("second"));
         Assert.True(s == (std.di*)At(field, 0));
         Assert.Equal("second", Native.Read(s));
-        Assert.Equal(0u, M.cdq(d));
+        Assert.Equal(0u, M.StringSize(d));
     }
 
     [Fact]
     public void CopyOfTwoSessionsIntoThree() {
-        var from = M.MutablePayloadFirstRepeated(M.fli(null));
-        var to = M.MutablePayloadFirstRepeated(M.fli(null));
+        var from = M.MutablePayloadFirstRepeated(M.NewPayloadMessage(null));
+        var to = M.MutablePayloadFirstRepeated(M.NewPayloadMessage(null));
         Fill(from, 3, 5);
         Fill(to, 8, 8, 8);
         *(int*)(El(to, 0) + 4) = (int)Native.String("ab");
         *(int*)(El(from, 0) + 4) = (int)Native.String("xy");
-        M.drj(to, from);
-        Assert.Equal(2, M.dri(to));
+        M.CopyAssignSessionField(to, from);
+        Assert.Equal(2, M.GetSessionFieldSize(to));
         var b = Native.Zeroed<google.protobuf.@internal.ata>(12);
         var e = (google.protobuf.@internal.ata*)((byte*)b + 4);
         *(int*)((byte*)b + 8) = -1;
-        M.drp((google.protobuf.wg*)to, e);
-        M.dro((google.protobuf.wg*)to, b);
+        M.RepeatedPtrFieldEnd((google.protobuf.wg*)to, e);
+        M.RepeatedPtrFieldBegin((google.protobuf.wg*)to, b);
         Assert.Equal(8, At(e, 0) - At(b, 0));
         Assert.Equal(-1, At(b, 8));
         int i = 0;
@@ -137,17 +137,17 @@ public unsafe class MessageTests {
 
     [Fact]
     public void CopyIntoItselfAndIntoAGrowingField() {
-        var f = M.MutablePayloadFirstRepeated(M.fli(null));
+        var f = M.MutablePayloadFirstRepeated(M.NewPayloadMessage(null));
         Fill(f, 3, 5);
-        M.drj(f, f);
-        Assert.Equal(2, M.dri(f));
+        M.CopyAssignSessionField(f, f);
+        Assert.Equal(2, M.GetSessionFieldSize(f));
         Assert.Equal(5, At(El(f, 1), 8));
-        var from = M.MutablePayloadSecondRepeated(M.fli(null));
-        var to = M.MutablePayloadSecondRepeated(M.fli(null));
+        var from = M.MutablePayloadSecondRepeated(M.NewPayloadMessage(null));
+        var to = M.MutablePayloadSecondRepeated(M.NewPayloadMessage(null));
         Fill(from, 1, 2, 3, 4, 5);
         Fill(to, 9);
-        M.drl(to, from);
-        Assert.Equal(5, M.drk(to));
+        M.CopyAssignUserPresenceField(to, from);
+        Assert.Equal(5, M.GetUserPresenceFieldSize(to));
         Assert.True(At(to, 8) >= 5);
         for (int i = 0; i < 5; i++) {
             Assert.True(El(to, i) != El(from, i));
@@ -160,9 +160,9 @@ public unsafe class MessageTests {
         var s = Native.String("a text longer than sixteen");
         var sl = Native.Zeroed<leveldb.Slice>(8);
         M.InitSliceFromString(sl, s);
-        Assert.True(M.GetSliceData(sl) == M.cdr(s));
+        Assert.True(M.GetSliceData(sl) == M.StringData(s));
         Assert.Equal(26u, M.GetSliceSize(sl));
-        var state = (sbyte*)M.fjq(10);
+        var state = (sbyte*)M.NewArray(10);
         *(int*)state = 5;
         state[4] = 2;
         for (int i = 0; i < 5; i++) state[5 + i] = (sbyte)('a' + i);
@@ -185,7 +185,7 @@ public unsafe class MessageTests {
         Assert.True(buf != null && M.ReleaseStaticHeapBuffer(h) == buf);
         Assert.Equal(0, At(h, 0));
         Assert.Equal(-1, At(h, 4));
-        M.fhx(buf);
+        M.DeleteArray(buf);
     }
 
     [Fact]

@@ -24,12 +24,12 @@ internal static unsafe class Native {
 
     internal static std.di* String(string s) {
         std.di* p = Zeroed<std.di>(24u);
-        Module1.cee(p);
-        Module1.ceg(p, Text(s));
+        Module1.InitEmptyString(p);
+        Module1.StringAssign(p, Text(s));
         return p;
     }
 
     internal static string Read(std.di* s) {
-        return new string(Module1.cdr(s), 0, (int)Module1.cdq(s));
+        return new string(Module1.StringData(s), 0, (int)Module1.StringSize(s));
     }
 }

@@ -11,7 +11,7 @@ public unsafe class StreamTests {
     [DllImport("libc")] static extern int fclose(_iobuf* f);
 
     static string Put(byte* b) => new string((sbyte*)*(int*)(b + 8), 0, *(int*)(b + 24) - *(int*)(b + 8));
-    static LS* Log() => M.cab((LS*)M.@new(164), (LogLevel)2, Native.Text("a.cc"), 42, Native.Text("Run"));
+    static LS* Log() => M.InitLogStream((LS*)M.@new(164), (LogLevel)2, Native.Text("a.cc"), 42, Native.Text("Run"));
     static int Blocks => M.HeapBlocksInUse;
     static std.aov* Open(string text, out std.di* path) {
         string p = Path.GetTempFileName();
@@ -30,11 +30,11 @@ public unsafe class StreamTests {
         double* d = Native.Zeroed<double>(8);
         *d = 2.5;
         int before = Blocks;
-        M.cab(ls, (LogLevel)2, file, 42, fn);
-        M.dse(M.dsb(ls, (a.anz*)t), d);
+        M.InitLogStream(ls, (LogLevel)2, file, 42, fn);
+        M.AppendLogNumber(M.AppendLogText(ls, (a.anz*)t), d);
         Assert.Equal(new[] { 2, (int)file, 42, (int)fn }, new ReadOnlySpan<int>((void*)ls, 4).ToArray());
         Assert.Equal("count=2.5", Put((byte*)ls + 40));
-        M.cad(ls);
+        M.DestroyLogStream(ls);
         Assert.Equal(before, Blocks);
     }
 
@@ -43,9 +43,9 @@ public unsafe class StreamTests {
      InlineData(100000, "100000"), InlineData(999999.5, "1e+06"), InlineData(0.0001, "0.0001"), InlineData(0, "0")]
     public void NumbersPrintAsPercentG(double v, string text) {
         var ls = Log();
-        M.dse(ls, &v);
+        M.AppendLogNumber(ls, &v);
         Assert.Equal(text, Put((byte*)ls + 40));
-        M.cad(ls);
+        M.DestroyLogStream(ls);
     }
 
     [Fact]
@@ -53,11 +53,11 @@ public unsafe class StreamTests {
         var ls = Log();
         int before = Blocks;
         sbyte* t = Native.Text("0123456789");
-        for (int i = 0; i < 30; i++) M.cev(M.ceu(M.cbq(ls, (a.bu*)t), (a.bt*)t), (a.bo*)t);
+        for (int i = 0; i < 30; i++) M.AppendLogText(M.AppendLogText(M.AppendLogText(ls, (a.bu*)t), (a.bt*)t), (a.bo*)t);
         byte* b = (byte*)ls + 40;
         Assert.Equal(string.Concat(System.Linq.Enumerable.Repeat("0123456789", 90)), Put(b));
         Assert.Equal(*(int*)(b + 24), *(int*)(b + 36));
-        M.cac((std.ds*)((byte*)ls + 16));
+        M.DestroyStringStream((std.ds*)((byte*)ls + 16));
         Assert.Equal(before + 1, Blocks);
     }
 
@@ -65,27 +65,27 @@ public unsafe class StreamTests {
     public void PutBackFollowsTheBufferMode() {
         var ls = Log();
         var b = (std.el*)((byte*)ls + 40);
-        M.dsb(ls, (a.anz*)Native.Text("ab"));
-        Assert.Equal(-1, M.cal(b, 'x'));
-        M.fhg((std.eq*)b, 2);
-        Assert.Equal('b', M.cal(b, 'b'));
-        Assert.Equal('y', M.cal(b, 'y'));
+        M.AppendLogText(ls, (a.anz*)Native.Text("ab"));
+        Assert.Equal(-1, M.StringBufferPbackfail(b, 'x'));
+        M.StreamBufferGbump((std.eq*)b, 2);
+        Assert.Equal('b', M.StringBufferPbackfail(b, 'b'));
+        Assert.Equal('y', M.StringBufferPbackfail(b, 'y'));
         Assert.Equal("yb", Put((byte*)b));
-        Assert.Equal(-1, M.cal(b, -1));
-        M.fhg((std.eq*)b, 2);
+        Assert.Equal(-1, M.StringBufferPbackfail(b, -1));
+        M.StreamBufferGbump((std.eq*)b, 2);
         *(int*)((byte*)b + 60) |= 2;
-        Assert.Equal(-1, M.cal(b, 'z'));
-        Assert.Equal(0, M.cal(b, -1));
-        M.dsb(ls, (a.anz*)Native.Text("c"));
+        Assert.Equal(-1, M.StringBufferPbackfail(b, 'z'));
+        Assert.Equal(0, M.StringBufferPbackfail(b, -1));
+        M.AppendLogText(ls, (a.anz*)Native.Text("c"));
         Assert.Equal(4, State((byte*)ls + 16));
-        M.cad(ls);
+        M.DestroyLogStream(ls);
     }
 
     [Fact]
     public void ChannelIsFreedByItsLastOwner() {
         var sp = (std.asg*)Native.Zeroed<byte>(8);
         var ch = (CLRLogChannel*)M.@new(8);
-        M.dsr(sp, ch);
+        M.InitSharedPtrFromClrChannel(sp, ch);
         Assert.Equal((int)ch, *(int*)sp);
         int n = Blocks;
         M.ReleaseAsgResource(sp);
@@ -98,17 +98,17 @@ public unsafe class StreamTests {
         var sp = (std.asg*)Native.Zeroed<byte>(8);
         var ep = (std.exception_ptr*)Native.Zeroed<byte>(8);
         var moved = (std.aot*)Native.Zeroed<byte>(8);
-        M.byr(ep);
-        M.dss(sp, (FileLogChannel*)M.@new(8));
+        M.DestroyExceptionPtr(ep);
+        M.InitSharedPtrFromFileChannel(sp, (FileLogChannel*)M.@new(8));
         int n = Blocks;
-        M.bys(ep, (std.exception_ptr*)sp);
+        M.AssignExceptionPtr(ep, (std.exception_ptr*)sp);
         M.ReleaseAsgResource(sp);
         Assert.Equal(n, Blocks);
-        M.fpc(moved, (std.aot*)ep);
-        M.byr(ep);
+        M.MoveSharedRequest(moved, (std.aot*)ep);
+        M.DestroyExceptionPtr(ep);
         int* rep = (int*)*(int*)((byte*)moved + 4);
         rep[2]++;
-        M.cjd(moved);
+        M.DestroySharedRequest(moved);
         Assert.Equal(n - 1, Blocks);
         Assert.Equal(new[] { 0, 1 }, new[] { rep[1], rep[2] });
         M.delete(rep, 16);
@@ -125,13 +125,13 @@ public unsafe class StreamTests {
         int before = Blocks;
         Assert.Equal(0, State(f));
         foreach (var s in new[] { "one", "two", "three" }) {
-            M.drx((std.ep*)f, line, (sbyte)'\n');
+            M.GetLine((std.ep*)f, line, (sbyte)'\n');
             Assert.Equal(s, Native.Read(line));
         }
         Assert.Equal(0, State(f));
-        M.drx((std.ep*)f, line, (sbyte)'\n');
+        M.GetLine((std.ep*)f, line, (sbyte)'\n');
         Assert.Equal(3, State(f));
-        M.cih(f);
+        M.DestroyFileStream(f);
         Assert.Equal(before - 1, Blocks);
         File.Delete(Native.Read(path));
     }
@@ -143,26 +143,26 @@ public unsafe class StreamTests {
         string[] got = new string[3];
         int[] st = new int[4];
         for (int i = 0; i < 4; i++) {
-            M.drx((std.ep*)f, line, (sbyte)'\n');
+            M.GetLine((std.ep*)f, line, (sbyte)'\n');
             if (i < 3) got[i] = Native.Read(line);
             st[i] = State(f);
         }
         Assert.Equal(new[] { "a", "", "b" }, got);
         Assert.Equal(new[] { 0, 0, 1, 3 }, st);
-        M.cih(f);
+        M.DestroyFileStream(f);
         string p = Native.Read(path);
         M.OpenWithPath(f, path, 10, 64);
         Assert.Equal("a\n\nb", File.ReadAllText(p));
         M.OpenWithPath(f, path, 3, 64);
-        M.drx((std.ep*)f, line, (sbyte)'\n');
+        M.GetLine((std.ep*)f, line, (sbyte)'\n');
         Assert.Equal("a", Native.Read(line));
-        M.cih(f);
+        M.DestroyFileStream(f);
         M.OpenWithPath(f, path, 2, 64);
         Assert.Equal(0, new FileInfo(p).Length);
         File.Delete(p);
         M.OpenWithPath(f, path, 1, 64);
         Assert.Equal(2, State(f));
-        M.cih(f);
+        M.DestroyFileStream(f);
     }
 
     [Fact]
@@ -170,20 +170,20 @@ public unsafe class StreamTests {
         var buf = (std.apa*)Native.Zeroed<byte>(64);
         var loc = Native.Zeroed<std.locale>(4);
         *(int*)((byte*)buf + 20) = 7;
-        M.cju(buf, loc);
+        M.InitFileBufferCodecvt(buf, loc);
         Assert.Equal(new[] { 0, 7 }, new[] { *(int*)((byte*)buf + 56), *(int*)((byte*)buf + 20) });
         *(int*)loc = (int)Native.Zeroed<byte>(8);
-        M.cju(buf, loc);
+        M.InitFileBufferCodecvt(buf, loc);
         Assert.Equal(new[] { *(int*)loc, 0 }, new[] { *(int*)((byte*)buf + 56), *(int*)((byte*)buf + 20) });
         _iobuf* io = tmpfile();
         sbyte* c = Native.Text("q");
-        Assert.True(M.chr((sbyte)'z', io));
+        Assert.True(M.FilePutChar((sbyte)'z', io));
         rewind(io);
-        Assert.True(M.chq(c, io) && *c == 'z' && M.chs(c, io) && M.chq(c, io));
+        Assert.True(M.FileGetChar(c, io) && *c == 'z' && M.FileUngetChar(c, io) && M.FileGetChar(c, io));
         *c = 107;
-        Assert.False(M.chq(c, io));
+        Assert.False(M.FileGetChar(c, io));
         Assert.Equal(107, *c);
         fclose(io);
-        Assert.Equal(new[] { 2, 4, 0, 30 }, new[] { M.cbo(1), M.cbo(2), M.cbo(3), M.cbo(12) });
+        Assert.Equal(new[] { 2, 4, 0, 30 }, new[] { M.OpenModeToStringBufferMode(1), M.OpenModeToStringBufferMode(2), M.OpenModeToStringBufferMode(3), M.OpenModeToStringBufferMode(12) });
     }
 }
