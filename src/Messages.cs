@@ -31,7 +31,7 @@ internal unsafe partial class Module1 {
         }
     }
 
-    internal static proto.api.DeviceVersion* fja(google.protobuf.Arena* arena) {
+    internal static proto.api.DeviceVersion* NewDeviceVersionMessage(google.protobuf.Arena* arena) {
         return (proto.api.DeviceVersion*)NewMessage(56u);
     }
 
@@ -39,27 +39,27 @@ internal unsafe partial class Module1 {
         return (syncer.Payload*)NewMessage(424u);
     }
 
-    internal static syncer.ChangesData* flh(google.protobuf.Arena* arena) {
+    internal static syncer.ChangesData* NewChangesDataMessage(google.protobuf.Arena* arena) {
         return (syncer.ChangesData*)NewMessage(132u);
     }
 
-    internal static syncer.UnsavedChanges* flk(google.protobuf.Arena* arena) {
+    internal static syncer.UnsavedChanges* NewUnsavedChangesMessage(google.protobuf.Arena* arena) {
         return (syncer.UnsavedChanges*)NewMessage(16u);
     }
 
-    internal static proto.bridge.ToJs_UpdateFromNetwork* flm(google.protobuf.Arena* arena) {
+    internal static proto.bridge.ToJs_UpdateFromNetwork* NewUpdateFromNetworkMessage(google.protobuf.Arena* arena) {
         return (proto.bridge.ToJs_UpdateFromNetwork*)NewMessage(20u);
     }
 
-    internal static proto.bridge.ToJs_UpdateUnsavedChanges* fln(google.protobuf.Arena* arena) {
+    internal static proto.bridge.ToJs_UpdateUnsavedChanges* NewUpdateUnsavedChangesMessage(google.protobuf.Arena* arena) {
         return (proto.bridge.ToJs_UpdateUnsavedChanges*)NewMessage(20u);
     }
 
-    internal static void fkq(syncer.Session* f) {
+    internal static void ClearSession(syncer.Session* f) {
         ClearMessage(f);
     }
 
-    internal static void fkx(syncer.UserPresence* f) {
+    internal static void ClearUserPresence(syncer.UserPresence* f) {
         ClearMessage(f);
     }
 }

@@ -450,7 +450,7 @@ internal unsafe partial class Module1 {
         *(int*)((byte*)f + 8) |= 1;
         syncer.ChangesData** changes = (syncer.ChangesData**)((byte*)f + 16);
         if (*(int*)changes == 0) {
-            *(int*)changes = (int)flh(null);
+            *(int*)changes = (int)NewChangesDataMessage(null);
         }
         return (syncer.ChangesData*)*(int*)changes;
     }
@@ -459,7 +459,7 @@ internal unsafe partial class Module1 {
         *(int*)((byte*)f + 8) |= 1;
         syncer.UnsavedChanges** changes = (syncer.UnsavedChanges**)((byte*)f + 16);
         if (*(int*)changes == 0) {
-            *(int*)changes = (int)flk(null);
+            *(int*)changes = (int)NewUnsavedChangesMessage(null);
         }
         return (syncer.UnsavedChanges*)*(int*)changes;
     }
@@ -477,7 +477,7 @@ internal unsafe partial class Module1 {
         *(int*)((byte*)f + 12) |= 32;
         proto.bridge.ToJs_UpdateFromNetwork** update = (proto.bridge.ToJs_UpdateFromNetwork**)((byte*)f + 172);
         if (*(int*)update == 0) {
-            *(int*)update = (int)flm(null);
+            *(int*)update = (int)NewUpdateFromNetworkMessage(null);
         }
         return (proto.bridge.ToJs_UpdateFromNetwork*)*(int*)update;
     }
@@ -498,7 +498,7 @@ internal unsafe partial class Module1 {
         *(int*)((byte*)f + 12) |= 16384;
         proto.bridge.ToJs_UpdateUnsavedChanges** update = (proto.bridge.ToJs_UpdateUnsavedChanges**)((byte*)f + 208);
         if (*(int*)update == 0) {
-            *(int*)update = (int)fln(null);
+            *(int*)update = (int)NewUpdateUnsavedChangesMessage(null);
         }
         return (proto.bridge.ToJs_UpdateUnsavedChanges*)*(int*)update;
     }

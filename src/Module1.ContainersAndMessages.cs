@@ -399,27 +399,27 @@ internal unsafe partial class Module1
 
     internal static syncer.ChangesData* ArenaCreateChangesData(google.protobuf.Arena* arena)
     {
-        return flh(arena);
+        return NewChangesDataMessage(arena);
     }
 
     internal static syncer.UnsavedChanges* ArenaCreateUnsavedChanges(google.protobuf.Arena* arena)
     {
-        return flk(arena);
+        return NewUnsavedChangesMessage(arena);
     }
 
     internal static syncer.TransientSections* GetOwnedTransientSections(google.protobuf.Arena* message_arena, syncer.TransientSections* submessage, google.protobuf.Arena* submessage_arena)
     {
-        return (syncer.TransientSections*)flr(message_arena, (google.protobuf.MessageLite*)(submessage), submessage_arena);
+        return (syncer.TransientSections*)GetOwnedMessage(message_arena, (google.protobuf.MessageLite*)(submessage), submessage_arena);
     }
 
     internal static proto.bridge.ToJs_UpdateFromNetwork* ArenaCreateUpdateFromNetwork(google.protobuf.Arena* arena)
     {
-        return flm(arena);
+        return NewUpdateFromNetworkMessage(arena);
     }
 
     internal static proto.bridge.ToJs_UpdateUnsavedChanges* ArenaCreateUpdateUnsavedChanges(google.protobuf.Arena* arena)
     {
-        return fln(arena);
+        return NewUpdateUnsavedChangesMessage(arena);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1022,7 +1022,7 @@ internal unsafe partial class Module1
             var i = 0;
             do
             {
-                fkq((syncer.Session*)n[i]);
+                ClearSession((syncer.Session*)n[i]);
                 i = i + 1;
             } while (i < p);
 
@@ -1054,7 +1054,7 @@ internal unsafe partial class Module1
             var i = 0;
             do
             {
-                fkx((syncer.UserPresence*)n[i]);
+                ClearUserPresence((syncer.UserPresence*)n[i]);
                 i = i + 1;
             } while (i < p);
 
@@ -1294,12 +1294,12 @@ internal unsafe partial class Module1
 
     internal static void dyy(syncer.UserPresence* value)
     {
-        fkx(value);
+        ClearUserPresence(value);
     }
 
     internal static void dyz(syncer.Session* value)
     {
-        fkq(value);
+        ClearSession(value);
     }
 
     /// <summary>

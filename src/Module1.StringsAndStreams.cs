@@ -811,7 +811,7 @@ internal partial class Module1 {
   internal static unsafe proto.api.DeviceVersion* MutableDeviceVersion(proto.api.ObjectRequest* self) {
     *(int*)((nint)self + 8) = *(int*)((nint)self + 8) | 8;
     if (*(int*)((nint)self + 76) == 0) {
-      *(int*)((nint)self + 76) = (int)fja(null);
+      *(int*)((nint)self + 76) = (int)NewDeviceVersionMessage(null);
     }
     return (proto.api.DeviceVersion*)*(int*)((nint)self + 76);
   }

@@ -54,7 +54,7 @@ internal unsafe partial class Module1 {
         *(int*)((byte*)f + 4) = size + n;
     }
 
-    internal static google.protobuf.MessageLite* flr(google.protobuf.Arena* message_arena, google.protobuf.MessageLite* submessage, google.protobuf.Arena* submessage_arena) {
+    internal static google.protobuf.MessageLite* GetOwnedMessage(google.protobuf.Arena* message_arena, google.protobuf.MessageLite* submessage, google.protobuf.Arena* submessage_arena) {
         return submessage;
     }
 
